@@ -1,0 +1,17 @@
+using Melmenex.Ide.DeviceManager.Core;
+
+namespace Melmenex.Ide.DeviceManager.Models
+{
+    /// <summary>
+    /// 设备管理 TabItem 数据
+    /// </summary>
+    public class TabItemData
+    {
+        public string Header { get; set; }
+
+        /// <summary>
+        /// The view shown in the tab; its Device is used to match tabs by IP.
+        /// </summary>
+        public IDeviceManagementView Content { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace melmenex.ide.opcuaeditor.Model
+{
+    /// <summary>
+    /// The direction of a variable access: read or write.
+    /// </summary>
+    public enum ReadWriteType
+    {
+        ReadVar, WriteVar
+    }
+}

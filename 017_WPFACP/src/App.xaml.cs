@@ -1,0 +1,7 @@
+using System.Windows;
+
+namespace WPF_ACP;
+
+public partial class App : Application
+{
+}
