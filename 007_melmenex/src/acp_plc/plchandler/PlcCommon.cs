@@ -10,49 +10,12 @@ using scg = global::System.Collections.Generic;
 namespace acp_plc.plchandler {
 
 #region Enums
-public enum RESET_OPTION_ENUM {
-  [pbr::OriginalName("PLC_RESET_WARM")] PlcResetWarm = 0,
-  [pbr::OriginalName("PLC_RESET_COLD")] PlcResetCold = 1,
-  [pbr::OriginalName("PLC_RESET_ORIGIN")] PlcResetOrigin = 2,
-}
-
 public enum WsSubResponseEnum {
   [pbr::OriginalName("SUCCESS")] Success = 0,
   [pbr::OriginalName("FAILED")] Failed = 1,
   [pbr::OriginalName("LIMIT")] Limit = 2,
   [pbr::OriginalName("NOTREADY")] Notready = 3,
   [pbr::OriginalName("DATA")] Data = 4,
-}
-
-/// <summary>
-///UPLC와 ACP3000 PLC간 데이터 타입 크기
-/// </summary>
-public enum PLC_TYPE_CLASS_SIZE {
-  [pbr::OriginalName("DATATYPE_INVALID_SIZE")] DatatypeInvalidSize = 0,
-  [pbr::OriginalName("DATATYPE_BOOL_SIZE")] DatatypeBoolSize = 1,
-  [pbr::OriginalName("DATATYPE_SINT_SIZE", PreferredAlias = false)] DatatypeSintSize = 1,
-  [pbr::OriginalName("DATATYPE_USINT_SIZE", PreferredAlias = false)] DatatypeUsintSize = 1,
-  [pbr::OriginalName("DATATYPE_BYTE_SIZE", PreferredAlias = false)] DatatypeByteSize = 1,
-  [pbr::OriginalName("DATATYPE_INT_SIZE")] DatatypeIntSize = 2,
-  [pbr::OriginalName("DATATYPE_UINT_SIZE", PreferredAlias = false)] DatatypeUintSize = 2,
-  [pbr::OriginalName("DATATYPE_WORD_SIZE", PreferredAlias = false)] DatatypeWordSize = 2,
-  [pbr::OriginalName("DATATYPE_DINT_SIZE")] DatatypeDintSize = 4,
-  [pbr::OriginalName("DATATYPE_UDINT_SIZE", PreferredAlias = false)] DatatypeUdintSize = 4,
-  [pbr::OriginalName("DATATYPE_DWORD_SIZE", PreferredAlias = false)] DatatypeDwordSize = 4,
-  [pbr::OriginalName("DATATYPE_REAL_SIZE", PreferredAlias = false)] DatatypeRealSize = 4,
-  [pbr::OriginalName("DATATYPE_LREAL_SIZE")] DatatypeLrealSize = 8,
-  [pbr::OriginalName("DATATYPE_TIME_SIZE", PreferredAlias = false)] DatatypeTimeSize = 4,
-  [pbr::OriginalName("DATATYPE_STRING_SIZE")] DatatypeStringSize = 80,
-  [pbr::OriginalName("DATATYPE_BITORBYTE_SIZE", PreferredAlias = false)] DatatypeBitorbyteSize = 1,
-  [pbr::OriginalName("DATATYPE_DATE_SIZE", PreferredAlias = false)] DatatypeDateSize = 4,
-  [pbr::OriginalName("DATATYPE_TOD_SIZE", PreferredAlias = false)] DatatypeTodSize = 4,
-  [pbr::OriginalName("DATATYPE_DT_SIZE", PreferredAlias = false)] DatatypeDtSize = 4,
-  [pbr::OriginalName("DATATYPE_LINT_SIZE", PreferredAlias = false)] DatatypeLintSize = 8,
-  [pbr::OriginalName("DATATYPE_ULINT_SIZE", PreferredAlias = false)] DatatypeUlintSize = 8,
-  [pbr::OriginalName("DATATYPE_LTIME_SIZE", PreferredAlias = false)] DatatypeLtimeSize = 8,
-  [pbr::OriginalName("DATATYPE_WSTRING_SIZE", PreferredAlias = false)] DatatypeWstringSize = 2,
-  [pbr::OriginalName("DATATYPE_LWORD_SIZE", PreferredAlias = false)] DatatypeLwordSize = 8,
-  [pbr::OriginalName("DATATYPE_BIT_SIZE", PreferredAlias = false)] DatatypeBitSize = 1,
 }
 
 #endregion

@@ -1,3 +1,4 @@
+using Google.Protobuf;
 using acp_idl.PlcAccess;
 using acp_idl.write;
 using melmenex.acpsharp.acp.native;

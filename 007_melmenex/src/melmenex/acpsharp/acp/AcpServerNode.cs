@@ -1,3 +1,4 @@
+using Google.Protobuf;
 using System;
 using System.Runtime.InteropServices;
 using acp_idl.readwrite;

@@ -1,3 +1,4 @@
+using Google.Protobuf;
 using acp_idl.write;
 using Subplc;
 using melmenex.acpsharp.acp.native;

@@ -1,3 +1,4 @@
+using melmenex.acpsharp.Marshaller;
 using melmenex.acpsharp.Properties;
 using System;
 

@@ -190,9 +190,9 @@ internal static class StructAlignmentExpand
         }
         else if (plcOpenType is IARRAY arrayType)
         {
-            return (GetFirstElement(arrayType) is STRING) ? 1 :
+            return (arrayType.FirstElement is STRUCT firstStruct) ? GetMaxElementSize(firstStruct) :
+                   (GetFirstElement(arrayType) is STRING) ? 1 :
                    (GetFirstElement(arrayType) is WSTRING) ? 2 :
-                   (GetFirstElement(arrayType) is STRUCT) ? GetMaxElementSize(GetFirstElement(arrayType)) :
                GetFirstElement(arrayType).ByteSize;
         }
         else if (plcOpenType is STRING)
