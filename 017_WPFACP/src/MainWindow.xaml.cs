@@ -51,8 +51,8 @@ public partial class MainWindow : Window
     {
         // Each click builds a new client in place of the previous one. The other buttons need this
         // to have run first, or _acpClient is null and they throw.
-        _acpClient = new AcpClient("192.168.110.137.1.1", 600, ACPNativeMethods.ConnectionType.Tcp, false);
-        if (_acpClient._ConnState==ConnState.ACP_CONN_OPEN)
+        _acpClient = new AcpClient("192.168.110.137.1.1", 600, ACPNativeMethods.ConnectionType.TCP, false);
+        if (_acpClient.State==ConnState.SuccessfulConnection)
         {
             MessageBox.Show("连接成功");
         }
@@ -86,13 +86,13 @@ public partial class MainWindow : Window
     {
         // Each name is paired with the instance that receives its value, in the same order as
         // ReadVar1 to ReadVar6.
-        List<AccessVarModel> accessVarModels = new ();
-        AccessVarModel variable1 = new AccessVarModel();
-        AccessVarModel variable2 = new AccessVarModel();
-        AccessVarModel variable3 = new AccessVarModel();
-        AccessVarModel variable4 = new AccessVarModel();
-        AccessVarModel variable5 = new AccessVarModel();
-        AccessVarModel variable6 = new AccessVarModel();
+        List<VariableAccessItem> accessVarModels = new ();
+        VariableAccessItem variable1 = new VariableAccessItem();
+        VariableAccessItem variable2 = new VariableAccessItem();
+        VariableAccessItem variable3 = new VariableAccessItem();
+        VariableAccessItem variable4 = new VariableAccessItem();
+        VariableAccessItem variable5 = new VariableAccessItem();
+        VariableAccessItem variable6 = new VariableAccessItem();
         variable1.VarName = ReadVar1;
         variable1.VarInstance = bool1;
         variable2.VarName = ReadVar2;
@@ -147,15 +147,15 @@ public partial class MainWindow : Window
     /// A notice whose name matches none of the six names in strings is ignored. The names are
     /// filled in by btnSub_Click.
     /// </summary>
-    private void SubCallBack(  ValueChangeDates dates)
+    private void SubCallBack(  VariableSubscriptionResult dates)
     {
         // Unsubscribe uses the id from the latest notice. Until a notice arrives it stays 0.
-        _Subid = dates.subid;
-        foreach (var date in dates.ValueChangeDateList)
+        _Subid = dates.SubId;
+        foreach (var date in dates.Variables)
         {
             if (date.VarName==strings[0])
             {
-                Subbool.Unmarshal(date.Bytes);
+                Subbool.Unmarshal(date.VarBuffer);
                 // Text boxes are set through the dispatcher so the update runs on the UI thread
                 // whichever thread raises the callback. When Application.Current is null, the
                 // update is skipped.
@@ -164,29 +164,29 @@ public partial class MainWindow : Window
             }
             if (date.VarName == strings[1])
             {
-                Subint.Unmarshal(date.Bytes);
+                Subint.Unmarshal(date.VarBuffer);
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar2.Text=Subint.ToString() );
 
             }
             if (date.VarName == strings[2])
             {
-                SubReal.Unmarshal(date.Bytes);
+                SubReal.Unmarshal(date.VarBuffer);
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar3.Text=SubReal.ToString() );
             }
              if (date.VarName == strings[3])
             {
-                Substring.Unmarshal(date.Bytes);
+                Substring.Unmarshal(date.VarBuffer);
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar4.Text=Substring.ToString() );
             }
             if (date.VarName == strings[4])
             {
-                SubbyteArray.Unmarshal(date.Bytes);
+                SubbyteArray.Unmarshal(date.VarBuffer);
                 // SubbyteArray holds 10 elements, so index 3 is in range.
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar5.Text=SubbyteArray[3].ToString() );
             }
             if (date.VarName == strings[5])
             {
-                Substruct.Unmarshal(date.Bytes);
+                Substruct.Unmarshal(date.VarBuffer);
                 // Each lambda reads the shared field when it runs, so it shows the value
                 // unmarshalled last.
                 Application.Current?.Dispatcher.InvokeAsync(() =>
