@@ -11,6 +11,7 @@ namespace Melmenex.Ide.Resources.Controls
 
         public CustomWinFormsControl()
         {
+            ControlAdded += CustomWinFormsControl_ControlAdded;
         }
 
         void CustomWinFormsControl_ControlAdded(object sender, ControlEventArgs e)
@@ -31,6 +32,9 @@ namespace Melmenex.Ide.Resources.Controls
                 // The list view raises DrawColumnHeader only when OwnerDraw is true.
                 listview.OwnerDraw = true;
                 listview.DrawColumnHeader += ListView_DrawColumnHeader;
+                // Owner drawing also leaves rows blank unless they are drawn the default way.
+                listview.DrawItem += (s, e) => e.DrawDefault = true;
+                listview.DrawSubItem += (s, e) => e.DrawDefault = true;
             }
         }
 

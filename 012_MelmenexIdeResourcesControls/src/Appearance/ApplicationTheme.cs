@@ -1,0 +1,8 @@
+namespace Melmenex.Ide.Resources.Appearance
+{
+    public enum ApplicationTheme
+    {
+        Light,
+        Dark
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Melmenex.Ide.Resources.Controls
+{
+    public interface INavigationViewPageProvider
+    {
+        object GetPage(INavigationView navigationView, Type pageType);
+    }
+}
