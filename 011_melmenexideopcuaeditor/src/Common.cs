@@ -1,22 +1,15 @@
 using _3S.CoDeSys.Core;
 using _3S.CoDeSys.Core.Components;
-using _3S.CoDeSys.Core.FindReplace;
 using _3S.CoDeSys.Core.Objects;
 using _3S.CoDeSys.Core.Online;
-using _3S.CoDeSys.Core.PropertyView;
-using _3S.CoDeSys.Core.Search;
 using _3S.CoDeSys.Core.Views;
 using _3S.CoDeSys.DeviceObject;
 using _3S.CoDeSys.GVLObject;
 using _3S.CoDeSys.TaskConfigUtilities;
 using _3S.CoDeSys.TextDocument;
-using MessageService;
-using OnlineWin;
 using melmenex.ide.opcuaeditor.Commons;
 using melmenex.ide.opcuaeditor.Forms;
 using melmenex.ide.opcuaeditor.Model;
-using melmenex.ide.opcuaeditor.Properties;
-using melmenex.ide.opcuaeditor.Services;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -24,6 +17,7 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Windows.Forms;
+using System.Windows.Threading;
 using Opc.Ua;
 namespace melmenex.ide.opcuaeditor
 {
@@ -211,7 +205,7 @@ namespace melmenex.ide.opcuaeditor
         /// Adds the node parameters to the parent connector of the device named ObjName + "(Data)",
         /// then commits the device on the dispatcher thread of the view.
         /// </summary>
-        internal static void AddParameter(List<NodeModel> nodeModels, bool IsMapping, OpcUaSettingView opcUaSettingView)
+        internal static void AddParameter(List<NodeModel> nodeModels, bool IsMapping, DispatcherObject opcUaSettingView)
         {
             IMetaObject meta = null;
             var guids = new Guid();
@@ -396,15 +390,26 @@ namespace melmenex.ide.opcuaeditor
                             }
                         }
                     }
-                    // SetObject runs on the view's UI thread. If no parent connector was found,
-                    // the device is still committed with no changes.
-                    opcUaSettingView.Dispatcher.Invoke(() =>
+                    // SetObject runs on the view's UI thread; the Windows Forms dialog passes no
+                    // view and commits on its own thread. If no parent connector was found, the
+                    // device is still committed with no changes.
+                    Action commit = () =>
                     {
                         if (meta != null && meta.IsToModify)
                         {
                             APEnvironment.ObjectMgr.SetObject(meta, true, null);
                         }
-                    });
+                    };
+                    if (opcUaSettingView != null)
+                    {
+                        // Mono's WindowsBase has Invoke(Delegate, ...) but not Invoke(Action), so this
+                        // method still compiles there for the Windows Forms dialog.
+                        opcUaSettingView.Dispatcher.Invoke((Delegate)commit);
+                    }
+                    else
+                    {
+                        commit();
+                    }
                 }
             }
             catch (Exception ex)
@@ -537,7 +542,7 @@ namespace melmenex.ide.opcuaeditor
         internal static string GetURL(IConnector connectort)
         {
 
-            return (((_3S.CoDeSys.DeviceObject.IDataElement)(connectort.HostParameterSet.GetParameter(3000008) as _3S.CoDeSys.DeviceObject.IDataElement6)).Value.ToString()).Replace("'", "");
+            return (((_3S.CoDeSys.DeviceObject.IDataElement)(connectort.HostParameterSet.GetParameter(3000003) as _3S.CoDeSys.DeviceObject.IDataElement6)).Value.ToString()).Replace("'", "");
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Drawing;
 using _3S.CoDeSys.Core.Components;
 using _3S.CoDeSys.Core.Objects;
 using _3S.CoDeSys.Core.Views;
+using melmenex.ide.opcuaeditor.Forms;
 using melmenex.ide.opcuaeditor.Object;
 
 namespace melmenex.ide.opcuaeditor.Editor
@@ -33,7 +34,7 @@ namespace melmenex.ide.opcuaeditor.Editor
         public IEditorView Create()
         {
             // Every call builds a fresh view instance.
-            return new OpcUaSetting();
+            return new OpcUaSettingWpfView();
         }
         #endregion
     }

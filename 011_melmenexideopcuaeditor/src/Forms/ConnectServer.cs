@@ -10,7 +10,7 @@ namespace melmenex.ide.opcuaeditor.Forms
             InitializeComponent();
             comboBox1.SelectedIndex = 0;
         }
-        private void ComboBoxMessageSecurityMode_SelectedIndexChanged(Object sender, EventArgs e)
+        private void ComboBoxMessageSecurityMode_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Any mode change resets policy and certificate to index 0, "None", and disables them.
             ComboBoxSecurityPolicies.SelectedIndex = 0;

@@ -352,8 +352,8 @@ namespace melmenex.ide.opcuaeditor.Forms
         {
             try
             {
-                var engine = Components.ComponentManager.Singleton.InstanceFactory.GetSystemInstance<_3S.CoDeSys.Core.IEngine>();
-                var manager = Components.ComponentManager.Singleton.InstanceFactory.GetSystemInstance<_3S.CoDeSys.Core.Objects.IObjectManager>();
+                var engine = ComponentManager.Singleton.InstanceFactory.GetSystemInstance<_3S.CoDeSys.Core.IEngine>();
+                var manager = ComponentManager.Singleton.InstanceFactory.GetSystemInstance<_3S.CoDeSys.Core.Objects.IObjectManager>();
                 var handle = _3S.CoDeSys.Core.SystemInstances.Engine.Projects.PrimaryProject.Handle;
                 foreach (Guid objectGuid in manager.GetAllObjects(handle))
                 {

@@ -144,6 +144,8 @@ namespace melmenex.ide.opcuaeditor.Forms
         private async void Button_FinishClick(object sender, EventArgs e)
         {
             loadlal.Text = "请稍等，正在创建添加IEC变量";
+            // The device's URL parameter takes the server that was browsed.
+            Common.serverUrl = Common.URL;
             // Creation runs off the UI thread in this order: device, GVL, variables into the GVL,
             // parameters, then the POU and task. The form is closed with DialogResult.OK back on
             // the UI thread.
@@ -152,7 +154,7 @@ namespace melmenex.ide.opcuaeditor.Forms
                 Common.CreateDevice();
                 Common.CreateGVL();
                 Common.AddGvl(Common.nodeModels);
-                Common.AddParameter(Common.nodeModels);
+                Common.AddParameter(Common.nodeModels, true, null);
                 // Set before CreatePOUObject is called.
                 Common.iscreatobject = true;
                 Common.CreatePOUObject();
@@ -423,26 +425,25 @@ namespace melmenex.ide.opcuaeditor.Forms
                                 nodeModel.NodeName = nodename;
                                 if (readWriteType == ReadWriteType.ReadVar)//读变量
                                 {
-                                    nodeModel.IECName = ReplaceChinese(RemoveConsecutiveDuplicates(Regex.Replace(currentNode.FullPath, @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")), "ZH" + i.ToString() )+ "T_R";
+                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(currentNode.FullPath, "ZH" + i.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_R";
                                 }
                                 else//写变量
                                 {
                                     // Same as the read name, but with a "T_W" suffix, so one node
                                     // can sit in both lists without its names colliding.
-                                    nodeModel.IECName = ReplaceChinese(RemoveConsecutiveDuplicates(Regex.Replace(currentNode.FullPath, @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")), "ZH" + i.ToString() )+ "T_W";
+                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(currentNode.FullPath, "ZH" + i.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_W";
                                 }
                                 nodeModel.NodeType = dataTypeName;
                                 nodeModel.readWriteType = readWriteType;
-                                // These returns leave the current TraverseNodes call, so the
-                                // remaining nodes at this level and their subtrees are not
-                                // visited.
+                                // A node with no data type, or one that maps to no IEC type, is
+                                // skipped; the remaining nodes are still visited.
                                 if (dataTypeIds.Count() == 0)
                                 {
-                                    return;
+                                    continue;
                                 }
                                 if (MappingHelper.TryMapBuiltInType(dataTypeIds) == null)
                                 {
-                                    return;
+                                    continue;
                                 }
                                 // The mapper's DateAndTime name is written as the IEC type
                                 // DATE_AND_TIME; all other types keep the mapper's name.

@@ -629,20 +629,20 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                                 nodeModel.NodeName = NodeName;        //节点名  
                                 if (readWriteType == ReadWriteType.ReadVar)
                                 {
-                                    // The IEC name is built from the tree path. Characters other
+                                    // The IEC name is built from the tree path. Each CJK character
+                                    // first becomes "ZH" plus the field i, then characters other
                                     // than ASCII letters, digits and whitespace become '_', spaces
-                                    // are dropped, runs of '_' shrink to one, and each CJK
-                                    // character becomes "ZH" plus the field i. Example:
+                                    // are dropped and runs of '_' shrink to one. Example:
                                     // "Objects/My Dev..Temp" gives "Objects_MyDev_Temp", and then
                                     // "Objects_MyDev_TempT_R".
-                                    nodeModel.IECName = ReplaceChinese(RemoveConsecutiveDuplicates(Regex.Replace(node.FullPath, @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")), "ZH" + i.ToString()) + "T_R";
+                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(node.FullPath, "ZH" + i.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_R";
                                 }
                                 else
                                 {
                                     // The "T_W" suffix keeps a node picked as a write variable
                                     // from clashing by name with the same node picked as a read
                                     // variable.
-                                    nodeModel.IECName = ReplaceChinese(RemoveConsecutiveDuplicates(Regex.Replace(node.FullPath, @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")), "ZH" + i.ToString()) + "T_W";
+                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(node.FullPath, "ZH" + i.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_W";
                                 }
                                 nodeModel.NodeType = TextType;        //节点类型
                                 nodeModel.readWriteType = readWriteType;
@@ -660,12 +660,12 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                                     continue;
                                 }
 
-                                // The mapped name "DataAndTime" is rewritten to the spelling used
+                                // The mapped name "DateAndTime" is rewritten to the spelling used
                                 // for the IEC declaration. Every other mapped type is used as it
                                 // is.
-                                if (MappingHelper.TryMapBuiltInType(typeDefinitionId).ToString() == "DataAndTime")
+                                if (MappingHelper.TryMapBuiltInType(typeDefinitionId).ToString() == "DateAndTime")
                                 {
-                                    nodeModel.IECType = "Data_AND_TIME";
+                                    nodeModel.IECType = "DATE_AND_TIME";
                                 }
                                 else
                                 {
