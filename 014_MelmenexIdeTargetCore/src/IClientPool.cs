@@ -1,4 +1,5 @@
 using System;
+using Melmenex.Ide.TargetCore.Communication;
 
 namespace Melmenex.Ide.TargetCore
 {
@@ -10,6 +11,7 @@ namespace Melmenex.Ide.TargetCore
         bool Exists(string deviceIp);
         IClient Get(string deviceIp);
         IClient GetOrAdd(string deviceIp);
+        IClient GetOrAdd(string deviceIp, ConnectionType connectionType);
         bool Remove(string deviceIp);
 
         void Clear();

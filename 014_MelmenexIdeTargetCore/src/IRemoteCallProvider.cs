@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Melmenex.Ide.TargetCore.Communication;
 
 namespace Melmenex.Ide.TargetCore
 {
@@ -169,6 +170,7 @@ namespace Melmenex.Ide.TargetCore
         /// <param name="srcFilePath">源文件路径</param>
         /// <param name="destFolderPath">存放文件的目标文件夹的绝对路径</param>
         RemoteCallResult<bool> Transfer(string deviceIp, uint offset, string srcFilePath, string destFolderPath, Action<FileTransferEventArgs> callback);
+        RemoteCallResult<bool> Transfer(string deviceIp, ConnectionType connectionType, uint offset, string srcFilePath, string destFolderPath, Action<FileTransferEventArgs> callback);
 
     }
 }

@@ -101,9 +101,9 @@ namespace melmenex.acpsharp.acp
                 destDir,
                 _fileTransferCallback,
                 new IntPtr()); //传递context回调上下文，如果在回调不关注context可以传空
-            // The native call returns an unsigned id; a negative value seen as int means failure.
-            // taskId then holds that raw value and the error comes from the last native error.
-            if ((int)ret < 0)
+            // The native call returns the transfer id, 0 when it fails; the error then comes from
+            // the last native error.
+            if (ret == 0)
             {
                 taskId = ret;
                 return ACPNativeMethods.getError_Win();

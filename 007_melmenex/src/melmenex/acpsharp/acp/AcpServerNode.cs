@@ -226,12 +226,12 @@ namespace melmenex.acpsharp.acp
         /// <param name="lpContext"></param>
         private void MsgHandler(string szTopic, uint indexGroup, uint indexOffset, IntPtr req, uint req_len, IntPtr lpContext)
         {
-            // req_len bytes are copied before native memory can be reused; the payload is parsed
-            // as ReadWriteReq and not as a whole Request.
+            // req_len bytes are copied before native memory can be reused; as Publish sends them,
+            // they are the Data of a ReadWriteReq with the group and offset.
             var bytes = new byte[req_len];
             Marshal.Copy(req, bytes, 0, (int)req_len);
             var request = new acp_idl.write.Request();
-            request.ReadWriteReq.MergeFrom(bytes);
+            request.ReadWriteReq = new ReadWriteRequest() { IdGroup = indexGroup, Offset = indexOffset, Data = ByteString.CopyFrom(bytes) };
             RequestCallback?.Invoke(request);
         }
         #endregion

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using melmenex.acpsharp.acp.native;
 using Melmenex.Ide.TargetCore;
+using Melmenex.Ide.TargetCore.Communication;
 
 namespace Melmenex.Ide.TargetManager
 {
@@ -83,17 +84,13 @@ namespace Melmenex.Ide.TargetManager
                 switch (connectionType)
                 {
                     case ConnectionType.TcpClient:
-                        acpConnectionType = ACPNativeMethods.ConnectionType.AcpTCPClient;
+                    case ConnectionType.Ethernet:
+                        acpConnectionType = ACPNativeMethods.ConnectionType.TCP;
                         break;
                     case ConnectionType.UdpClient:
-                        acpConnectionType = ACPNativeMethods.ConnectionType.AcpUDPClient;
+                        acpConnectionType = ACPNativeMethods.ConnectionType.UDP;
                         break;
-                    case ConnectionType.SerialPort:
-                        acpConnectionType = ACPNativeMethods.ConnectionType.AcpSerialPort;
-                        break;
-                    case ConnectionType.VpnClient:
-                        acpConnectionType = ACPNativeMethods.ConnectionType.AcpVPNClient;
-                        break;
+                    // The native library has no serial port or VPN connection: those reach the default.
                     default:
                         throw new ArgumentOutOfRangeException(nameof(connectionType));
                 }

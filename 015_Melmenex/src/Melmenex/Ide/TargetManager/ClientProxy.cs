@@ -12,7 +12,7 @@ namespace Melmenex.Ide.TargetManager
 
             // Raises every native connection-state change as an event, with this proxy as sender.
             // Changes before a handler subscribes are not replayed.
-            client.ConnStateCallback += (ConnState state) => this.ConnectionStatusChanged?.Invoke(this, new ClientConnectionStatusChangedEventArgs(state));
+            client.ConnStateCallback += (ConnState state) => this.ConnectionStatusChanged?.Invoke(this, new ClientConnectionStatusChangedEventArgs((ConnectionStatus)state));
         }
 
         public void Dispose()

@@ -1,5 +1,6 @@
 using System;
 using Melmenex.Ide.TargetCore;
+using Melmenex.Ide.TargetCore.Communication;
 
 namespace Melmenex.Ide.TargetManager
 {

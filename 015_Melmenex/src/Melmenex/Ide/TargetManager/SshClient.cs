@@ -9,7 +9,7 @@ namespace Melmenex.Ide.TargetManager
     /// Wraps an SSH.NET client behind the tool's interface. Initialize must run before any other
     /// member, or they throw.
     /// </summary>
-    class SshClient : ISshClient, IDisposable
+    class SshClient : Melmenex.Ide.TargetCore.ISshClient, IDisposable
     {
 
         Renci.SshNet.SshClient _proxy;

@@ -17,8 +17,8 @@ namespace Melmenex.Ide.TargetManager
     /// </summary>
     public class TargetService : ITargetService
     {
-        public event EventHandler<Melmenex.Ide.TargetCore.BeforeSetActiveTargetDeviceEventArgs> BeforeSetActiveTargetDevice;
-        public event EventHandler<Melmenex.Ide.TargetCore.AfterSetActiveTargetDeviceEventArgs> AfterSetActiveTargetDevice;
+        public event EventHandler<TargetDeviceChangingEventArgs> TargetDeviceChanging;
+        public event EventHandler<TargetDeviceChangedEventArgs> TargetDeviceChanged;
 
         public event EventHandler<TargetDeviceStatusEventArgs> TargetDeviceStatusChanged;
        
@@ -32,8 +32,8 @@ namespace Melmenex.Ide.TargetManager
             {
                 // Before-handlers run while the old address is still current. Their Connected
                 // value is passed on to the after-event.
-                var beforeSetTargetEventArgs = new BeforeSetActiveTargetDeviceEventArgs(_targetDeviceIp, value);
-                NotifyBeforeSetActiveTargetDevice(beforeSetTargetEventArgs);
+                var beforeSetTargetEventArgs = new TargetDeviceChangingEventArgs(_targetDeviceIp, value);
+                NotifyTargetDeviceChanging(beforeSetTargetEventArgs);
                 var _before = _targetDeviceIp;
                 _targetDeviceIp = value;
                 // The pool client is looked up again only when the address really changes.
@@ -42,8 +42,11 @@ namespace Melmenex.Ide.TargetManager
                 if (_before != _targetDeviceIp)
                 {
                     // This resolves the client for the new address. The previous device's client
-                    // keeps its handler, so status changes from earlier targets still raise this
+                    // loses its handler, so status changes from earlier targets no longer raise this
                     // service's event.
+                    var previous = PluginManager.Instance.Resolve<IClientPool>().Get(_before);
+                    if (previous != null)
+                        previous.ConnectionStatusChanged -= Client_ConnectionStatusChanged;
                     var client = GetTargetClient();
                     if (client != null)
                     {
@@ -52,7 +55,7 @@ namespace Melmenex.Ide.TargetManager
                     }
                 }
                 // The after-event fires even when the address did not change.
-                NotifyAfterSetActiveTargetDevice(new AfterSetActiveTargetDeviceEventArgs(_before, _targetDeviceIp, beforeSetTargetEventArgs.Connected));
+                NotifyTargetDeviceChanged(new TargetDeviceChangedEventArgs(_before, _targetDeviceIp, beforeSetTargetEventArgs.Connected));
             }
         }
 
@@ -73,14 +76,14 @@ namespace Melmenex.Ide.TargetManager
             TargetDeviceStatusChanged?.Invoke(this, e);
         }
 
-        public void NotifyBeforeSetActiveTargetDevice(BeforeSetActiveTargetDeviceEventArgs e)
+        public void NotifyTargetDeviceChanging(TargetDeviceChangingEventArgs e)
         {
-            BeforeSetActiveTargetDevice?.Invoke(this, e);
+            TargetDeviceChanging?.Invoke(this, e);
         }
 
-        public void NotifyAfterSetActiveTargetDevice(AfterSetActiveTargetDeviceEventArgs e)
+        public void NotifyTargetDeviceChanged(TargetDeviceChangedEventArgs e)
         {
-            AfterSetActiveTargetDevice?.Invoke(this, e);
+            TargetDeviceChanged?.Invoke(this, e);
         }
 
 

@@ -4,6 +4,8 @@ using Google.Protobuf;
 using melmenex.acpsharp.acp;
 using melmenex.acpsharp.acp.native;
 using Melmenex.Ide.TargetCore;
+using Melmenex.Ide.TargetCore.Communication;
+using FileTransferEventArgs = Melmenex.Ide.TargetCore.FileTransferEventArgs;
 
 namespace Melmenex.Ide.TargetManager {
     /// <summary>
@@ -34,7 +36,7 @@ namespace Melmenex.Ide.TargetManager {
             var ret = GetAcpClient(deviceIp, connectionType).AcpCall(port, idGroup, offset, request, out var response, sendTimeout, receiveTimeout);
             string error= null;
             byte[] rsp = null;
-            if (ret != ACPNativeMethods.AcpErrorCode.ERR_SUCCESS)
+            if (ret != ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS)
             {
                 error = ACPNativeMethods.GetError(ret);
             }else{
@@ -61,7 +63,7 @@ namespace Melmenex.Ide.TargetManager {
             var ret = GetAcpClient(deviceIp, connectionType).AcpCall(port, idGroup, offset, (request as IMessage).ToByteArray(), out var response, sendTimeout, receiveTimeout);
             string error= null;
             TResponse rsp = default(TResponse);
-            if (ret != ACPNativeMethods.AcpErrorCode.ERR_SUCCESS)
+            if (ret != ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS)
             {
                 error = ACPNativeMethods.GetError(ret);
             }else{
@@ -91,7 +93,7 @@ namespace Melmenex.Ide.TargetManager {
             var ret = GetAcpClient(deviceIp, connectionType).AcpCall(port, idGroup, offset, Array.Empty<byte>(), out var response, sendTimeout, receiveTimeout);
             string error= null;
             TResponse rsp = default(TResponse);
-            if (ret != ACPNativeMethods.AcpErrorCode.ERR_SUCCESS)
+            if (ret != ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS)
             {
                 error = ACPNativeMethods.GetError(ret);
             }else{
@@ -118,7 +120,7 @@ namespace Melmenex.Ide.TargetManager {
             var ret = GetAcpClient(deviceIp, connectionType).AcpCall(port, idGroup, offset, (request as IMessage).ToByteArray(), out var response, sendTimeout, receiveTimeout);
             string error= null;
             bool rsp = false;
-            if (ret != ACPNativeMethods.AcpErrorCode.ERR_SUCCESS)
+            if (ret != ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS)
             {
                 error = ACPNativeMethods.GetError(ret);
             }else{
@@ -146,7 +148,7 @@ namespace Melmenex.Ide.TargetManager {
             var ret = GetAcpClient(deviceIp, connectionType).AcpCall(port, idGroup, Convert.ToUInt32(offset), new byte[0], out var response, sendTimeout, receiveTimeout);
             string error= null;
             bool rsp = false;
-            if (ret != ACPNativeMethods.AcpErrorCode.ERR_SUCCESS)
+            if (ret != ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS)
             {
                 error = ACPNativeMethods.GetError(ret);
             }else{
@@ -232,7 +234,7 @@ namespace Melmenex.Ide.TargetManager {
                             x.TransferId,
                             x.Progress,
                             x.Error,
-                            x.Status
+                            (Melmenex.Ide.TargetCore.FileTransferStatus)x.Status
                         );
                         callback?.Invoke(args);
                         // Copies the caller's Interrupt choice back to the native event. This is
@@ -243,7 +245,7 @@ namespace Melmenex.Ide.TargetManager {
                 },
                 out var transferId);
                 
-                if(ret != ACPNativeMethods.AcpErrorCode.ERR_SUCCESS){
+                if(ret != ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS){
                     error = ACPNativeMethods.GetError(ret);
                 }else{
                     // Response is true only when the native transfer reported success; any failure
@@ -276,7 +278,7 @@ namespace Melmenex.Ide.TargetManager {
             );
 
             return new RemoteCallResult(){
-                Error=ret == ACPNativeMethods.AcpErrorCode.ERR_SUCCESS? null : ACPNativeMethods.GetError(ret),
+                Error=ret == ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS? null : ACPNativeMethods.GetError(ret),
                 
             };
         }
@@ -297,7 +299,7 @@ namespace Melmenex.Ide.TargetManager {
             );
 
             return new RemoteCallResult(){
-                Error=ret == ACPNativeMethods.AcpErrorCode.ERR_SUCCESS? null : ACPNativeMethods.GetError(ret),
+                Error=ret == ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS? null : ACPNativeMethods.GetError(ret),
                 
             };
             
@@ -313,7 +315,7 @@ namespace Melmenex.Ide.TargetManager {
             );
 
             return new RemoteCallResult(){
-                Error=ret == ACPNativeMethods.AcpErrorCode.ERR_SUCCESS? null : ACPNativeMethods.GetError(ret),
+                Error=ret == ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS? null : ACPNativeMethods.GetError(ret),
                 
             };
         }

@@ -10,7 +10,7 @@ namespace Melmenex.Ide.TargetManager {
     /// Thin wrapper over the SSH.NET client. Initialize must be called before any other member, or
     /// each one throws.
     /// </summary>
-    class SftpClient: ISftpClient, IDisposable
+    class SftpClient: Melmenex.Ide.TargetCore.ISftpClient, IDisposable
     {
         Renci.SshNet.SftpClient _proxy;
         public void Initialize (string host, int port, string username, string password)
