@@ -7,6 +7,9 @@ using Melmenex.Ide.DeviceManager.Views;
 using Melmenex.Ide.DeviceManager.Core;
 using Melmenex.Ide.DeviceManager.ViewModels;
 using Melmenex.Ide.DeviceManager.Models;
+using Melmenex.Ide.SystemCore.UIManager.SE8010;
+using Melmenex.Ide.TargetCore;
+using IDeviceManagementService = Melmenex.Ide.SystemCore.UIManager.SE8010.IDeviceManagementService<Melmenex.Ide.TargetCore.IDevice>;
 
 namespace Melmenex.Ide.DeviceManager
 {
@@ -20,7 +23,7 @@ namespace Melmenex.Ide.DeviceManager
         {
             base.OnStartup(e);
             // 初始化插件管理器
-            PluginManager.Instance.Initialize("Profiles\\Profile.xml", string.Empty);
+            PluginManager.Instance.Initialize("Plugins");
             // 获取设备管理服务
             if (!PluginManager.Instance.TryResolve(out _deviceManagementService))
             {
@@ -37,13 +40,13 @@ namespace Melmenex.Ide.DeviceManager
             _deviceManagementService.ShowDeviceScanningWindow(null);
             // The scan window is the real main window, so closing it ends the process even while
             // the management window is hidden.
-            _deviceManagementService.GetMainWindow().Closed += (s, _) =>
+            PluginManager.Instance.Resolve<Core.IDeviceManagementService<IDevice>>().GetMainWindow().Closed += (s, _) =>
             {
                 Environment.Exit(0);
             };
         }
 
-        private void DeviceManagementService_OpenLocalDeviceManagementView(object sender, OpenLocalDeviceManagementViewEventArgs e)
+        private void DeviceManagementService_OpenLocalDeviceManagementView(object sender, OpenLocalDeviceManagementViewEventArgs<IDevice> e)
         {
             // The window and its view model are built once and reused; closing only hides the
             // window, so this reference stays valid.

@@ -12,6 +12,10 @@ namespace Melmenex.Ide.DeviceManager.Core
         Sleep,
         Hibernate,
         RebootRte,
-        InstallRteComponent
+        InstallRteComponent,
+        DeviceRestarting,
+        DeviceDown,
+        RTEReboot,
+        RtePluginServiceInstalled
     }
 }

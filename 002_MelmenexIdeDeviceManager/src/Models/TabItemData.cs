@@ -1,4 +1,5 @@
-using Melmenex.Ide.DeviceManager.Core;
+using Melmenex.Ide.SystemCore.UIManager.SE8010;
+using Melmenex.Ide.TargetCore;
 
 namespace Melmenex.Ide.DeviceManager.Models
 {
@@ -12,6 +13,6 @@ namespace Melmenex.Ide.DeviceManager.Models
         /// <summary>
         /// The view shown in the tab; its Device is used to match tabs by IP.
         /// </summary>
-        public IDeviceManagementView Content { get; set; }
+        public IDeviceManagementView<IDevice> Content { get; set; }
     }
 }

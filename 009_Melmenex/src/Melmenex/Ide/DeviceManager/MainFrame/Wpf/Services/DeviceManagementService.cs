@@ -6,7 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using IDeviceManagementService = Melmenex.Ide.SystemCore.UIManager.SE1000_0005.IDeviceManagementService<Melmenex.Ide.TargetCore.IDevice>;
+using IDeviceManagementService = Melmenex.Ide.SystemCore.UIManager.SE8010.IDeviceManagementService<Melmenex.Ide.TargetCore.IDevice>;
 
 namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Services
 {
@@ -37,7 +37,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Services
         /// <summary>
         /// Occurs when [open local device management view].
         /// </summary>
-        public event EventHandler<SystemCore.UIManager.SE1000_0005.OpenLocalDeviceManagementViewEventArgs<IDevice>> OpenLocalDeviceManagementView;
+        public event EventHandler<SystemCore.UIManager.SE8010.OpenLocalDeviceManagementViewEventArgs<IDevice>> OpenLocalDeviceManagementView;
 
         /// <summary>
         /// Occurs when [language changed].
@@ -105,8 +105,8 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Services
         /// <summary>
         /// Notifies the open local device management view.
         /// </summary>
-        /// <param name="e">The <see cref="SystemCore.UIManager.SE1000_0005.OpenLocalDeviceManagementViewEventArgs{IDevice}"/> instance containing the event data.</param>
-        public void NotifyOpenLocalDeviceManagementView(SystemCore.UIManager.SE1000_0005.OpenLocalDeviceManagementViewEventArgs<IDevice> e)
+        /// <param name="e">The <see cref="SystemCore.UIManager.SE8010.OpenLocalDeviceManagementViewEventArgs{IDevice}"/> instance containing the event data.</param>
+        public void NotifyOpenLocalDeviceManagementView(SystemCore.UIManager.SE8010.OpenLocalDeviceManagementViewEventArgs<IDevice> e)
         {
             OpenLocalDeviceManagementView?.Invoke(this, e);
         }
@@ -173,9 +173,9 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Services
         /// Gets the device management view.
         /// </summary>
         /// <returns>IDeviceManagementView.</returns>
-        public SystemCore.UIManager.SE1000_0005.IDeviceManagementView<IDevice> GetDeviceManagementView()
+        public SystemCore.UIManager.SE8010.IDeviceManagementView<IDevice> GetDeviceManagementView()
         {
-            return PluginCore.PluginManager.Instance.Resolve<SystemCore.UIManager.SE1000_0005.IDeviceManagementView<IDevice>>();
+            return PluginCore.PluginManager.Instance.Resolve<SystemCore.UIManager.SE8010.IDeviceManagementView<IDevice>>();
         }
         #endregion
     }

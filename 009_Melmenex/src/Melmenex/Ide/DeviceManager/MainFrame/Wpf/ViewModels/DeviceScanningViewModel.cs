@@ -12,12 +12,14 @@ using Melmenex.Ide.DeviceManager.MainFrame.Properties;
 using Melmenex.Ide.DeviceManager.MainFrame.Wpf.Views;
 using Melmenex.Ide.DeviceManager.Core;
 using Melmenex.Ide.PluginCore;
-using Melmenex.Ide.SystemCore.UIManager.SE1000_0005;
+using Melmenex.Ide.SystemCore.UIManager.SE8010;
 using Melmenex.Ide.TargetCore;
 using Melmenex.Ide.Utilities.Common;
 
 namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
 {
+    using Resources = Melmenex.Ide.DeviceManager.MainFrame.Properties.Resources;
+
     public class DeviceScanningViewModel : ViewModelBase
     {
         private string _lastIP;
@@ -192,7 +194,12 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
         public ICommand LocalManageCommand =>
             _localManageCommand ?? (_localManageCommand = new RelayCommand<IDevice>(device =>
             {
-                _deviceManagementService.NotifyOpenLocalDeviceManagementView(new OpenLocalDeviceManagementViewEventArgs<IDevice>(device));
+                // The device's management tab opens only after a login for that device.
+                var loginWindow = new LoginWindow(new LoginViewModel { Device = device }) { Owner = _mainWindow };
+                if (loginWindow.ShowDialog() == true)
+                {
+                    _deviceManagementService.NotifyOpenLocalDeviceManagementView(new OpenLocalDeviceManagementViewEventArgs<IDevice>(device));
+                }
             }));
 
         public ICommand WebManageCommand =>
@@ -200,7 +207,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
             {
                 // The web page is always opened on port 8010, whatever port the device is reached
                 // on.
-                Process.Start("http://" + device.DeviceIp + ":8010/login");
+                Process.Start(new ProcessStartInfo("http://" + device.DeviceIp + ":8010/login") { UseShellExecute = true });
             }));
 
         public ICommand OpenPackageInstallationWindowCommand =>
@@ -325,9 +332,9 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
         /// Expects dotted decimal text; a part that is not a number throws, and fewer than four
         /// parts make the compare below index past the end.
         /// </summary>
-        private static int[] ParseIp(string ip) => ip.Split('.').Select(int.Parse).ToArray();
+        internal static int[] ParseIp(string ip) => ip.Split('.').Select(int.Parse).ToArray();
 
-        private static int CompareIp(int[] ip1, int[] ip2)
+        internal static int CompareIp(int[] ip1, int[] ip2)
         {
             for (int i = 0; i < 4; i++)
             {

@@ -55,7 +55,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
         }
 
         private void DeviceViewModel_ConnectionStatusChanged(object sender, ClientConnectionStatusChangedEventArgs e) 
-            => Application.Current.Dispatcher.Invoke(() => IsConnected = e.Status == ConnectionStatus.Connect);
+            => Application.Current.Dispatcher.Invoke(() => IsConnected = e.Status == ConnectionStatus.Connected);
 
         public override string ToString()
         {

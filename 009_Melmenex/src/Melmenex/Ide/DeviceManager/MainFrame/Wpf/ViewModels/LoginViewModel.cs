@@ -9,6 +9,8 @@ using Melmenex.Ide.Utilities.Common;
 
 namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
 {
+    using Resources = Melmenex.Ide.DeviceManager.MainFrame.Properties.Resources;
+
     public class LoginViewModel : ViewModelBase
     {
         /// <summary>
@@ -48,30 +50,10 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
         public ICommand LoginCommand =>
             _loginCommand ?? (_loginCommand= new RelayCommand<LoginWindow>(loginWindow =>
             {
-                // Both fields are checked for empty before the account lookup, so each error names
-                // the field that is missing.
-                if (string.IsNullOrEmpty(Username))
+                var error = CheckLogin();
+                if (error != null)
                 {
-                    MessageBoxHelper.ShowError(string.Format(Resources.EmptyInput, Resources.Username));
-                    return;
-                }
-
-                if (string.IsNullOrEmpty(Password))
-                {
-                    MessageBoxHelper.ShowError(string.Format(Resources.EmptyInput, Resources.Password));
-                    return;
-                }
-
-                // The name must match a key exactly, case included.
-                if (!_accounts.TryGetValue(Username, out var password))
-                {
-                    MessageBoxHelper.ShowError(string.Format(Resources.UsernameNotExist, Username));
-                    return;
-                }
-
-                if (Password != password)
-                {
-                    MessageBoxHelper.ShowError(Resources.PasswordInputError);
+                    MessageBoxHelper.ShowError(error);
                     return;
                 }
 
@@ -79,5 +61,31 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
                 loginWindow.DialogResult = true;
                 loginWindow.Close();
             }));
+
+        /// <summary>
+        /// The message to show for the entered account, or null when it may log in.
+        /// </summary>
+        internal string CheckLogin()
+        {
+            // Both fields are checked for empty before the account lookup, so each error names
+            // the field that is missing.
+            if (string.IsNullOrEmpty(Username))
+            {
+                return string.Format(Resources.EmptyInput, Resources.Username);
+            }
+
+            if (string.IsNullOrEmpty(Password))
+            {
+                return string.Format(Resources.EmptyInput, Resources.Password);
+            }
+
+            // The name must match a key exactly, case included.
+            if (!_accounts.TryGetValue(Username, out var password))
+            {
+                return string.Format(Resources.UsernameNotExist, Username);
+            }
+
+            return Password != password ? Resources.PasswordInputError : null;
+        }
     }
 }

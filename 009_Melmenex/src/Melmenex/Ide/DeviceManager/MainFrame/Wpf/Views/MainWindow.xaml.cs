@@ -67,8 +67,8 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Views
             {
                 // Whether the window was shown with ShowDialog comes from a private WPF field read
                 // by reflection; if the field is not found, the window counts as not modal.
-                var field = typeof(Window).GetField("_showingAsDialog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                return field?.GetValue(this) is true;
+                var fieldInfo = typeof(Window).GetField("_showingAsDialog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                return fieldInfo?.GetValue(this) is true;
             }
         }
 

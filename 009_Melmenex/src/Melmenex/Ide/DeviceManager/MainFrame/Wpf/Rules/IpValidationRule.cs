@@ -1,8 +1,8 @@
 using System.Text.RegularExpressions;
 
-namespace Melmenex.Ide.DeviceManager.Wpf.Rules
+namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Rules
 {
-    using Resources = Melmenex.Ide.DeviceManager.Properties.Resources;
+    using Resources = Melmenex.Ide.DeviceManager.MainFrame.Properties.Resources;
 
     internal static class IpValidationRule
     {

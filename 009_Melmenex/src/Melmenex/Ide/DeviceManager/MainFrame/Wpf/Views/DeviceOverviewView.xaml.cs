@@ -1,9 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using Melmenex.Ide.DeviceManager.Wpf.ViewModels;
+using Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels;
 using Melmenex.Ide.Resources.Controls;
 
-namespace Melmenex.Ide.DeviceManager.Wpf.Views
+namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Views
 {
     /// <summary>
     /// DeviceOverviewView.xaml 的交互逻辑

@@ -2,19 +2,19 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Melmenex.Ide.DeviceManager.Core;
-using Melmenex.Ide.DeviceManager.Core.Infrastructure.Rpc;
-using Melmenex.Ide.DeviceManager.Wpf.Models;
-using Melmenex.Ide.DeviceManager.Wpf.ViewModels;
+using Melmenex.Ide.DeviceManager.MainFrame.Wpf.Models;
+using Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels;
 using Melmenex.Ide.Resources.Controls;
 using Melmenex.Ide.Resources.Services;
-using melmenex.acpsharp.acp;
+using Melmenex.Ide.SystemCore.UIManager.SE8010;
+using Melmenex.Ide.TargetCore;
 
-namespace Melmenex.Ide.DeviceManager.Wpf.Views
+namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Views
 {
     /// <summary>
     /// DeviceManagementView.xaml 的交互逻辑
     /// </summary>
-    public partial class DeviceManagementView : UserControl, IDeviceManagementView
+    public partial class DeviceManagementView : UserControl, IDeviceManagementView<IDevice>
     {
         /// <summary>
         /// Guards the first navigation so reloading the view keeps the page the user was on instead
@@ -53,7 +53,7 @@ namespace Melmenex.Ide.DeviceManager.Wpf.Views
         /// </summary>
         private void RootNavigation_Navigated(NavigationView sender, NavigatedEventArgs args)
         {
-            if (args.Page is INavigableView<INavigationViewModelBase> navigableView)
+            if (args.Page is INavigableView<INavigationViewModelBase<IDevice>> navigableView)
             {
                 navigableView.ViewModel.Device = Device;
             }
