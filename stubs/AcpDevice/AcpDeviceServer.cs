@@ -73,6 +73,7 @@ namespace AcpDevice
                 : group == 1 ? device.Browse(data)
                 : throw new AcpDeviceException(AcpErrorCode.ACP_ERR_INVAILD_IDGROUP);
             Handlers[PluginService.Port] = Plugins.Handle;
+            CpuIsolationHandlers.Attach(this);
         }
 
         /// <summary>The plugin service on port 770 (PluginService.cs).</summary>

@@ -43,16 +43,17 @@ namespace DeviceManager.Tests
     [Collection("Start")]
     public class DeviceManagerTests
     {
-        private const string MainFrameGuid = "a7ffd86b-780b-47f0-bfc0-2b8bff6d3c6e", TargetManagerGuid = "799aba10-2c05-4d73-adf3-03c2e518d320";
+        private const string MainFrameGuid = "a7ffd86b-780b-47f0-bfc0-2b8bff6d3c6e", TargetManagerGuid = "799aba10-2c05-4d73-adf3-03c2e518d320",
+            CpuCoreDistributionGuid = "68ada80c-2ce7-4085-8a8c-90c19b358012", ComponentManagementGuid = "9784d68a-77a7-44db-89ba-9da150013799";
 
         /// <summary>
-        /// Both plug-ins pass PluginManager's folder, version and Guid checks. The main frame's
+        /// Every plug-in passes PluginManager's folder, version and Guid checks. The main frame's
         /// registrations need WPF, which Linux lacks; the target manager's services resolve.
         /// </summary>
         [Fact]
         public void Start_LoadsThePluginsOfTheBuiltFolderAndResolvesTheirServices()
         {
-            Assert.Equal(new[] { MainFrameGuid, TargetManagerGuid }, PluginManager.Instance.GetPluginGuids().OrderBy(guid => guid != MainFrameGuid));
+            Assert.Equal(new[] { MainFrameGuid, TargetManagerGuid, CpuCoreDistributionGuid, ComponentManagementGuid }.OrderBy(guid => guid), PluginManager.Instance.GetPluginGuids().OrderBy(guid => guid));
             Assert.NotNull(PluginManager.Instance.Resolve<ITargetService>());
             Assert.Same(PluginManager.Instance.Resolve<IClientPool>(), PluginManager.Instance.Resolve<IClientPool>());
         }

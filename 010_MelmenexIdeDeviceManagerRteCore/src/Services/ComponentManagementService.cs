@@ -498,16 +498,16 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                             }
                             switch (args.Status)
                             {
-                                case FileTransferStatus.Transferring:
+                                case FileTransferStatus.InProgress:
                                     // Progress is scaled by 100, so 0.25 reaches the callback as
                                     // 25.
                                     callback((args.Progress * 100));
                                     break;
-                                case FileTransferStatus.Success:
+                                case FileTransferStatus.Completed:
                                     success = true;
                                     FinishedFlag = true;
                                     break;
-                                case FileTransferStatus.Error:
+                                case FileTransferStatus.Failed:
                                     success = false;
                                     FinishedFlag = true;
                                     break;

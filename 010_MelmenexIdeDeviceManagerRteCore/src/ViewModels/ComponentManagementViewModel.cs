@@ -4,7 +4,7 @@ using Melmenex.Ide.DeviceManager.Core;
 using Melmenex.Ide.DeviceManager.RteCore.Installer;
 using Melmenex.Ide.DeviceManager.RteCore.Models;
 using Melmenex.Ide.DeviceManager.RteCore.Services;
-using Melmenex.Ide.PluginCore.ViewModels;
+using Melmenex.Ide.PluginCore.Helpers;
 using Melmenex.Ide.Resources.Controls;
 using Melmenex.Ide.Resources.Helpers;
 using Melmenex.Ide.Utilities.Common;
@@ -384,12 +384,10 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                 }
 
                 InstalledProductItems = [.. InstalledProductItems.Distinct(StringComparer.OrdinalIgnoreCase)];
-                // The previous product filter is kept if it still exists. If it is gone,
-                // FirstOrDefault gives null, and the setter then passes null into the product
-                // filter.
+                // The previous product filter is kept if it still exists; if it is gone, "All".
                 if (InstalledSelectProduct != null)
                 {
-                    InstalledSelectProduct = InstalledProductItems.Where(item => item == InstalledSelectProduct).FirstOrDefault()!;
+                    InstalledSelectProduct = InstalledProductItems.Where(item => item == InstalledSelectProduct).FirstOrDefault() ?? InstalledProductItems[0];
                 }
                 else
                 {
@@ -714,6 +712,9 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                             screenInstallPluginAbundantViewModel.FiltrationComponentModel.PluginName!.Equals(screenPublishedPluginAbundantViewModel.FiltrationComponentModel.PluginName, StringComparison.OrdinalIgnoreCase))
                         {
                             screenPublishedPluginAbundantViewModel.FiltrationComponentModel.InitiateMode = screenInstallPluginAbundantViewModel.FiltrationComponentModel.Version;
+                            // An update is offered only when the catalog holds a newer version.
+                            if (VersionHelper.VersionComparison(screenPublishedPluginAbundantViewModel.VersionItems[0], screenInstallPluginAbundantViewModel.FiltrationComponentModel.Version) <= 0)
+                                continue;
                             screenInstallPluginAbundantViewModel.InstalledUpdateEnabled = Visibility.Visible;
                             screenInstallPluginAbundantViewModel.UpdateVersionItems = screenPublishedPluginAbundantViewModel.VersionItems;
                             screenInstallPluginAbundantViewModel.SelectUpdateVersion = screenPublishedPluginAbundantViewModel.SelectVersion;

@@ -50,7 +50,7 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.Services
             // already reported.
             if (result.Error != null)
             {
-                MessageBox.Show("ACP Error : " + result.Error, Application.Current?.MainWindow?.Title??"MetaFacture", MessageBoxButton.OK, MessageBoxImage.Error);
+                ShowError("ACP Error : " + result.Error);
                 return null;
             }
 
@@ -69,14 +69,14 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.Services
                 (uint)ComId.CpuOffsets.CpuIsolation,request,1000,5000);
             if (callResult.Error != null)
             {
-                MessageBox.Show("ACP Error : " + callResult.Error, Application.Current?.MainWindow?.Title??"MetaFacture", MessageBoxButton.OK, MessageBoxImage.Error);
+                ShowError("ACP Error : " + callResult.Error);
                 return null;
             }
             // The device can reply and still reject the request, so a non-success ErrorCode is
             // also turned into a message and a null result.
-            if (callResult.Response.ErrorCode != Errors.Success)
+            if (callResult.Response.ErrorCode != Errors.ErrOk)
             {
-                MessageBox.Show(ErrorHelper.GetErrorMessage(callResult.Response.ErrorCode), Application.Current?.MainWindow?.Title??"MetaFacture", MessageBoxButton.OK, MessageBoxImage.Error);
+                ShowError(ErrorHelper.GetErrorMessage(callResult.Response.ErrorCode));
                 return null;
             }
             return callResult.Response;
@@ -103,12 +103,12 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.Services
                 (uint)ComId.CpuOffsets.CpuIsolation,request,2000,10000);
             if (callResult.Error != null)
             {
-                MessageBox.Show("ACP Error : " + callResult.Error, Application.Current?.MainWindow?.Title??"MetaFacture", MessageBoxButton.OK, MessageBoxImage.Error);
+                ShowError("ACP Error : " + callResult.Error);
                 return false;
             }
-            if (callResult.Response.ErrorCode != Errors.Success)
+            if (callResult.Response.ErrorCode != Errors.ErrOk)
             {
-                MessageBox.Show(ErrorHelper.GetErrorMessage(callResult.Response.ErrorCode), Application.Current?.MainWindow?.Title??"MetaFacture", MessageBoxButton.OK, MessageBoxImage.Error);
+                ShowError(ErrorHelper.GetErrorMessage(callResult.Response.ErrorCode));
                 return false;
             }
             // A successful set call is not enough: the method polls once per second until the
@@ -146,6 +146,14 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.Services
                                     (uint)ComId.IdGrpoups.SystemInfo,
                                     (uint)ComId.SystemOffsets.GetWaitRestart, 2000, 5000);
             return resultDataRead.Response;
+        }
+
+        /// <summary>
+        /// Kept out of the async methods, so that they load WPF (the message box) only on an error.
+        /// </summary>
+        private static void ShowError(string message)
+        {
+            MessageBox.Show(message, Application.Current?.MainWindow?.Title??"MetaFacture", MessageBoxButton.OK, MessageBoxImage.Error);
         }
     }
 }

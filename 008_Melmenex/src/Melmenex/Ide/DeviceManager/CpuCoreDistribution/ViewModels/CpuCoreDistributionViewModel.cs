@@ -296,8 +296,7 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.ViewModels
             // empty in the same way.
             if (NonRealTimeDomainInfo.Count == 1)
             {
-                MessageBox.Show(Properties.Resources.NotSeparable, "MetaFacture",
-                    MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                ShowNotSeparable();
                 return;
             }
             // The core is inserted in ascending Number order so both lists stay sorted.
@@ -330,8 +329,7 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.ViewModels
 
             if (RealTimeDomainInfo.Count == 1)
             {
-                MessageBox.Show(Properties.Resources.NotSeparable, "MetaFacture",
-                    MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                ShowNotSeparable();
                 return;
             }
             Insert(NonRealTimeDomainInfo, parameter, (x, y) => x.Number.CompareTo(y.Number));
@@ -340,6 +338,14 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.ViewModels
         private bool DeleteCpuInfo_CanExecute(object parameter)
         {
             return true;
+        }
+        /// <summary>
+        /// Kept out of the moves, so that they load WPF (the message box) only when refused.
+        /// </summary>
+        private static void ShowNotSeparable()
+        {
+            MessageBox.Show(Properties.Resources.NotSeparable, "MetaFacture",
+                MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
         public Task OnNavigatedFromAsync()
         {
