@@ -74,6 +74,7 @@ namespace AcpDevice
                 : throw new AcpDeviceException(AcpErrorCode.ACP_ERR_INVAILD_IDGROUP);
             Handlers[PluginService.Port] = Plugins.Handle;
             CpuIsolationHandlers.Attach(this);
+            SystemHandlers.Attach(this);
         }
 
         /// <summary>The plugin service on port 770 (PluginService.cs).</summary>
@@ -157,7 +158,7 @@ namespace AcpDevice
                 var stream = client.GetStream();
                 var connection = new Connection(stream);
                 Frame frame;
-                while ((frame = await Frame.ReadAsync(stream, _stop.Token)) != null)
+                while (connection.Device?.Online != false && (frame = await Frame.ReadAsync(stream, _stop.Token)) != null)
                 {
                     try
                     {
@@ -179,19 +180,19 @@ namespace AcpDevice
             {
                 case Frame.Hello:
                     var ip = f.Data.Length == 6 ? new IPAddress(f.Data.AsSpan(0, 4)).ToString() : null;
-                    c.Device = ip == null ? null : Find(ip);
+                    c.Device = ip == null ? null : Find(ip) is { Online: true } found ? found : null;
                     c.Name = f.Topic;
                     c.Send(new Frame { Type = Frame.Hello, Err = c.Device == null ? (int)AcpErrorCode.ACP_ERR_HOSTUNREACHABLE : 0 });
                     if (c.Device != null)
                         lock (_connections) _connections.Add(c);
                     return;
                 case Frame.Scan:
-                    foreach (var device in _devices)
+                    foreach (var device in _devices.Where(d => d.Online))
                         c.Send(new Frame { Type = Frame.Scan, Data = device.ScanRecord() });
                     c.Send(new Frame { Type = Frame.Scan });
                     return;
             }
-            if (c.Device == null)
+            if (c.Device?.Online != true)
                 return;
             switch (f.Type)
             {

@@ -71,6 +71,11 @@ namespace AcpDevice
         /// <summary>The folder that holds this device's files.</summary>
         public string FilesRoot { get; }
 
+        /// <summary>Until when the device is off (rebooting; MaxValue once shut down): it takes no connection then.</summary>
+        public DateTime DownUntil { get; set; }
+
+        public bool Online => DateTime.UtcNow >= DownUntil;
+
         /// <summary>
         /// The local path of a path on the device; null when it would leave the device's folder.
         /// </summary>

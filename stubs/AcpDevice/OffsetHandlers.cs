@@ -22,6 +22,7 @@ namespace AcpDevice
 
         public PortHandler this[uint group, uint offset]
         {
+            get => _handlers.TryGetValue((group, offset), out var handler) ? handler : null;
             set => _handlers[(group, offset)] = value;
         }
 

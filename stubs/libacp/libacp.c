@@ -882,6 +882,9 @@ static void *transfer_main(void *arg)
 {
     job_t *j = arg;
     int err = 0, status = 3;
+    /* As a real channel set-up takes a moment, the first report comes after AcpFileTransfer has
+     * returned the id that the caller files its callback under. */
+    usleep(50 * 1000);
     int fd = open_device(j->addr.id, "", 3000, &err);
     uint8_t *chunk = malloc(65536);
     if (fd >= 0 && (!chunk || send_frame(fd, F_FILE_BEGIN, j->addr.port, j->group, j->offset, j->id, 0, j->dst, j->name, (uint32_t)strlen(j->name)) < 0)) {

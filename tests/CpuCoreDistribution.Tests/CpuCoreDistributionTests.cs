@@ -127,6 +127,7 @@ namespace CpuCoreDistribution.Tests
             Assert.True(await service.SetCpuIsolationAsync(PageFixture.ApplyIp, viewModel.RealTimeDomainInfo, viewModel.NonRealTimeDomainInfo, cancellationTokenSource.Token));
             Assert.Equal(new[] { 3 }, (await service.GetCpuIsolationAsync(PageFixture.ApplyIp)).IsolatedCpus);
             Assert.NotNull(await service.ExecuteRebootAsync(PageFixture.ApplyIp));
+            await Task.Delay(SystemHandlers.RebootTime + TimeSpan.FromSeconds(1));
             viewModel = await LoadAsync(PageFixture.ApplyIp);
 
             Assert.Equal("0! 1 | 2 3", Split(viewModel));

@@ -73,35 +73,39 @@ namespace Melmenex.Ide.TargetManager
             if (string.IsNullOrWhiteSpace(deviceIp))
                 return null;
 
-            // 虚拟ip
-            var vip = deviceIp + ".1.1";
-            if (!_clientDic.TryGetValue(vip, out var d))
-                _clientDic.Add(vip, d = new Dictionary<ConnectionType, IClient>());
-
-            if (!d.TryGetValue(connectionType, out var client))
+            // The overview polls several services at once: one client per ip and type.
+            lock (_clientDic)
             {
-                ACPNativeMethods.ConnectionType acpConnectionType;
-                switch (connectionType)
+                // 虚拟ip
+                var vip = deviceIp + ".1.1";
+                if (!_clientDic.TryGetValue(vip, out var d))
+                    _clientDic.Add(vip, d = new Dictionary<ConnectionType, IClient>());
+
+                if (!d.TryGetValue(connectionType, out var client))
                 {
-                    case ConnectionType.TcpClient:
-                    case ConnectionType.Ethernet:
-                        acpConnectionType = ACPNativeMethods.ConnectionType.TCP;
-                        break;
-                    case ConnectionType.UdpClient:
-                        acpConnectionType = ACPNativeMethods.ConnectionType.UDP;
-                        break;
-                    // The native library has no serial port or VPN connection: those reach the default.
-                    default:
-                        throw new ArgumentOutOfRangeException(nameof(connectionType));
+                    ACPNativeMethods.ConnectionType acpConnectionType;
+                    switch (connectionType)
+                    {
+                        case ConnectionType.TcpClient:
+                        case ConnectionType.Ethernet:
+                            acpConnectionType = ACPNativeMethods.ConnectionType.TCP;
+                            break;
+                        case ConnectionType.UdpClient:
+                            acpConnectionType = ACPNativeMethods.ConnectionType.UDP;
+                            break;
+                        // The native library has no serial port or VPN connection: those reach the default.
+                        default:
+                            throw new ArgumentOutOfRangeException(nameof(connectionType));
+                    }
+
+                    // 10485760 is 10 × 1024 × 1024. Once created, the client is reused by later calls
+                    // for the same ip and type.
+                    d.Add(connectionType,
+                        client = new ClientProxy(new melmenex.acpsharp.acp.AcpClient(vip, acpConnectionType, 500, 500, 10485760)));
                 }
 
-                // 10485760 is 10 × 1024 × 1024. Once created, the client is reused by later calls
-                // for the same ip and type.
-                d.Add(connectionType,
-                    client = new ClientProxy(new melmenex.acpsharp.acp.AcpClient(vip, acpConnectionType, 500, 500, 10485760)));
+                return client;
             }
-
-            return client;
         }
         #endregion
         #region 移除

@@ -1,4 +1,8 @@
 using Melmenex.Ide.DeviceManager.Core;
+using Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Cpu;
+using Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Disk;
+using Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Memory;
+using Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Aoi.System;
 using Melmenex.Ide.DeviceManager.MainFrame.Wpf.Pages;
 using Melmenex.Ide.DeviceManager.MainFrame.Wpf.Services;
 using Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels;
@@ -20,6 +24,11 @@ namespace Melmenex.Ide.DeviceManager.MainFrame
             pluginManager.Register(deviceManagementService);
             pluginManager.Register<Core.IDeviceManagementService<IDevice>>(deviceManagementService);
             pluginManager.Register<SystemCore.UIManager.SE8010.IDeviceManagementService<IDevice>>(deviceManagementService);
+            // The overview's services (one each), which its view model is given.
+            pluginManager.Register<ICpuService, CpuService>();
+            pluginManager.Register<IMemoryService, MemoryService>();
+            pluginManager.Register<IDiskService, DiskService>();
+            pluginManager.Register<ISystemService, SystemService>();
             // Pages are registered by name, so ResolveAll lists every one.
             pluginManager.Register<IDeviceManagementPage, DeviceOverviewPage>(nameof(DeviceOverviewPage));
             // The scanning window is one; each management tab gets its own view and navigation.

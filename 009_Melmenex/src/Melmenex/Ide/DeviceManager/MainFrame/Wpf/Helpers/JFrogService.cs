@@ -92,9 +92,12 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Helpers
 
     internal static class JFrogService
     {
-        private static readonly string JFrog_Aql = $"{JFrog_Url}/api/search/aql";
+        private static string JFrog_Aql => $"{JFrog_Url}/api/search/aql";
 
-        private const string JFrog_Url = "http://packages.example:8082/artifactory";
+        /// <summary>
+        /// The repository's base address, from the setting PACKAGE_REPOSITORY_URL (e.g. http://127.0.0.1:8082/artifactory).
+        /// </summary>
+        private static string JFrog_Url => Environment.GetEnvironmentVariable("PACKAGE_REPOSITORY_URL")?.TrimEnd('/');
 
         /// <summary>
         /// The j frog_ repo
@@ -102,14 +105,14 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Helpers
         private const string JFrog_Repo = "si-debian-release-ecs";
 
         /// <summary>
-        /// The j frog_ user name
+        /// The j frog_ user name, from the setting PACKAGE_REPOSITORY_USER
         /// </summary>
-        private const string JFrog_UserName = "<username>";
+        private static string JFrog_UserName => Environment.GetEnvironmentVariable("PACKAGE_REPOSITORY_USER");
 
         /// <summary>
-        /// The j frog_ pass word
+        /// The j frog_ pass word, from the setting PACKAGE_REPOSITORY_PASSWORD
         /// </summary>
-        private const string JFrog_PassWord = "<password>";
+        private static string JFrog_PassWord => Environment.GetEnvironmentVariable("PACKAGE_REPOSITORY_PASSWORD");
 
         /// <summary>
         /// Gets the latest download URI.
@@ -129,9 +132,9 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Helpers
             {
                 JFrogResult result = GetJFrogMessage(sql);
 
-                JFrogItem itemInfo = result?.Results?.LastOrDefault();
+                JFrogItem itemInfo = result?.Results?.FirstOrDefault();
 
-                return itemInfo is null ? null : $"http://packages.example:8082/artifactory/{JFrog_Repo}/{itemInfo.Path}/{itemInfo.FileName}";
+                return itemInfo is null ? null : $"{JFrog_Url}/{JFrog_Repo}/{itemInfo.Path}/{itemInfo.FileName}";
             }
             catch
             {

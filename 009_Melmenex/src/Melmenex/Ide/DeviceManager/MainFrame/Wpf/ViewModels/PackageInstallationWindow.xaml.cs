@@ -321,7 +321,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
         /// </summary>
         /// <param name="filePath">The file path.</param>
         /// <returns>Task&lt;System.String&gt;.</returns>
-        private async Task<string> InstallAsync(string filePath, int port)
+        internal async Task<string> InstallAsync(string filePath, int port)
         {
             return await Task.Run(() =>
             {
@@ -345,18 +345,20 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
 
                     string preCommad = string.IsNullOrWhiteSpace(Precommand) ? string.Empty : (Precommand + "; ");
 
-                    string quotedPassword = Password?.Replace("'", "'\\''");
+                    // The password, names and the package's path are quoted, so a space in a file name stays one word.
+                    string Quote(string text) => "'" + text?.Replace("'", "'\\''") + "'";
 
-                    string command = preCommad + $"echo '{quotedPassword}' | sudo -S systemctl stop {ServiceName}; " +
-                                     $"sudo dpkg -r {PackageName}; " +
-                                     $"sudo dpkg -i {PackageTransferFolderPath}/{Path.GetFileName(filePath)}; " +
-                                     $"sudo systemctl start {ServiceName}";
+                    string command = preCommad + $"echo {Quote(Password)} | sudo -S systemctl stop {Quote(ServiceName)}; " +
+                                     $"sudo dpkg -r {Quote(PackageName)}; " +
+                                     $"sudo dpkg -i {Quote(PackageTransferFolderPath + "/" + Path.GetFileName(filePath))} && " +
+                                     $"sudo systemctl start {Quote(ServiceName)}; echo $?";
 
                     string message = sshClient.RunCommand(command, out string error);
 
                     sshClient.Disconnect();
 
-                    return string.IsNullOrWhiteSpace(message) ? error : null;
+                    // The last line is the exit status of the install and start: 0 is success.
+                    return message.TrimEnd().Split('\n')[^1] == "0" ? null : string.IsNullOrWhiteSpace(error) ? message : error;
                 }
                 catch (Exception ex)
                 {

@@ -1,11 +1,11 @@
 using Melmenex.Ide.DeviceManager.Core.Infrastructure.Services.Adi.Cpu;
 
-namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Cpu
+namespace Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Cpu
 {
     /// <summary>
     /// CPU核信息
     /// </summary>
-    class CpuCore : ICpuCore
+    public class CpuCore : ICpuCore
     {
         /// <summary>
         /// 核编号

@@ -1,11 +1,11 @@
 using Melmenex.Ide.DeviceManager.Core.Infrastructure.Services.Adi.Cpu;
 
-namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Cpu
+namespace Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Cpu
 {
     /// <summary>
     /// CPU整体信息
     /// </summary>
-    class CpuInfo : ICpuInfo
+    public class CpuInfo : ICpuInfo
     {
         /// <summary>
         /// 核数

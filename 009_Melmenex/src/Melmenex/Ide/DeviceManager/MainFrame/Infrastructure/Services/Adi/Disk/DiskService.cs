@@ -1,10 +1,10 @@
 using Melmenex.Ide.DeviceManager.Core;
-using Melmenex.Ide.DeviceManager.Core.Infrastructure.Rpc;
 using Melmenex.Ide.DeviceManager.Core.Infrastructure.Services.Adi.Disk;
+using Melmenex.Ide.TargetCore;
 using System;
 using System.Threading.Tasks;
 
-namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Disk
+namespace Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Disk
 {
     /// <summary>
     /// 磁盘服务
@@ -27,25 +27,30 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Disk
         /// </summary>
         /// <param name="deviceIp">IP地址</param>
         /// <returns>磁盘信息</returns>
-        public async Task<IDiskInfo> GetDiskInfoAsync(string deviceIp)
+        public async Task<RemoteCallResult<DiskInfo>> GetDiskInfoAsync(string deviceIp)
         {
             // A null reply means the call failed or the reply did not parse.
-            var data = await _remoteCallProvider.Request<Protos.OS.Disk.GetDiskInfoOutput>(deviceIp,
+            var result = await _remoteCallProvider.CallAsync<Protos.OS.Disk.GetDiskInfoOutput>(deviceIp,
                 504, Convert.ToUInt32(Protos.IdGroups.FunctionCollention.Disk), Convert.ToUInt32(Protos.Offset.DiskOffset.GetDiskInfo));
+            var data = result.Response;
             if (data == null)
             {
-                return null;
+                return new RemoteCallResult<DiskInfo> { Error = result.Error };
             }
             // Example: 524288000 / 1024 / 1024 = 500.0, rounded to one decimal.
             var totalSize = Math.Round((double)data.TotalSize / 1024 / 1024, 1);
             var usageSize = Math.Round((double)data.UsageSize / 1024 / 1024, 1);
             // Load is computed from the already rounded sizes, and a zero total gives infinity or
             // NaN instead of an exception.
-            return new DiskInfo
+            return new RemoteCallResult<DiskInfo>
             {
-                TotalSize = totalSize,
-                UsageSize = usageSize,
-                Load = Math.Round(usageSize / totalSize * 100, 1)
+                Error = result.Error,
+                Response = new DiskInfo
+                {
+                    TotalSize = totalSize,
+                    UsageSize = usageSize,
+                    Load = Math.Round(usageSize / totalSize * 100, 1)
+                }
             };
         }
     }

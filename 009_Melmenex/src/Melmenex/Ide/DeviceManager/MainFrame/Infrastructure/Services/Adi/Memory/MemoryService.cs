@@ -1,14 +1,13 @@
-using Melmenex.Ide.DeviceManager.Core.Infrastructure.Rpc;
+using Melmenex.Ide.TargetCore;
 using Melmenex.Ide.DeviceManager.Core.Infrastructure.Services.Adi.Memory;
 using System;
 using System.Threading.Tasks;
 using Protos.OS.Memory;
 using Protos.IdGroups;
 using Protos.Offset;
-using melmenex.acpsharp.acp;
 using Melmenex.Ide.DeviceManager.Core;
 
-namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Memory
+namespace Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Memory
 {
     /// <summary>
     /// 内存服务
@@ -30,15 +29,16 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Memory
         /// </summary>
         /// <param name="deviceIp">IP地址</param>
         /// <returns>内存分配信息</returns>
-        public async Task<IMemoryInfo> GetMemoryInfoAsync(string deviceIp)
+        public async Task<RemoteCallResult<MemoryInfo>> GetMemoryInfoAsync(string deviceIp)
         {
             // Returns null when the call fails or the reply cannot be parsed, so callers must
             // treat null as "no data".
-            var data = await _remoteCallProvider.Request<GetMemoryInfoOutput>(deviceIp,
+            var result = await _remoteCallProvider.CallAsync<GetMemoryInfoOutput>(deviceIp,
               504, Convert.ToUInt32(FunctionCollention.Memory), Convert.ToUInt32(MemoryOffset.GetMemoryInfo));
+            var data = result.Response;
             if (data == null)
             {
-                return null;
+                return new RemoteCallResult<MemoryInfo> { Error = result.Error };
             }
             // TotalSize is only rounded, while UsedSize is divided by 1024 twice, so the two
             // fields come back in different units.
@@ -47,12 +47,16 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Memory
             var usageSize = Math.Round((double)data.UsedSize / 1024 / 1024, 2);
             // If TotalSize is zero, Load becomes infinity or NaN rather than throwing, because the
             // division is done in double.
-            return new MemoryInfo
+            return new RemoteCallResult<MemoryInfo>
             {
-                TotalSize = totalSize,
-                UsageSize = usageSize,
-                Load = Math.Round(usageSize / totalSize * 100, 1),
-                Type = data.Type
+                Error = result.Error,
+                Response = new MemoryInfo
+                {
+                    TotalSize = totalSize,
+                    UsageSize = usageSize,
+                    Load = Math.Round(usageSize / totalSize * 100, 1),
+                    Type = data.Type
+                }
             };
         }
 
@@ -62,11 +66,11 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Memory
         /// <param name="deviceIp">设备IP</param>
         /// <param name="size">大小</param>
         /// <returns></returns>
-        public async Task<bool> SetRealDomainMemoryAsync(string deviceIp, int size)
+        public async Task<RemoteCallResult<bool>> SetRealDomainMemoryAsync(string deviceIp, int size)
         {
             // The device may take longer to apply a memory change, so this call waits up to 10000
             // ms to send and 1000 ms to receive instead of the 1000 ms defaults.
-            return await _remoteCallProvider.Request<SetRealMemoryInput>(
+            return await _remoteCallProvider.CallAsync<SetRealMemoryInput>(
               deviceIp,
               504,
               Convert.ToUInt32(FunctionCollention.Memory),
@@ -82,21 +86,22 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Memory
         /// </summary>
         /// <param name="deviceIp">IP地址</param>
         /// <returns>实域内存默认值（单位MB）</returns>
-        public async Task<IDomainMemoryDefaultValue> GetDomainMemoryDefaultValueAsync(string deviceIp)
+        public async Task<RemoteCallResult<DomainMemoryDefaultValue>> GetDomainMemoryDefaultValueAsync(string deviceIp)
         {
             // The proto field names are spelled "Rela" and are mapped onto the "Real" names of the
             // result.
-            var data = await _remoteCallProvider.Request<GetDomainMemoryDefaultValueOutput>(deviceIp,
+            var result = await _remoteCallProvider.CallAsync<GetDomainMemoryDefaultValueOutput>(deviceIp,
               504, Convert.ToUInt32(FunctionCollention.Memory), Convert.ToUInt32(MemoryOffset.GetDomainDefault));
-            if (data == null)
+            var data = result.Response;
+            return new RemoteCallResult<DomainMemoryDefaultValue>
             {
-                return null;
-            }
-            return new DomainMemoryDefaultValue
-            {
-                RealMemoryMin = data.RelaMemoryMin,
-                RealMemoryDefault = data.RelaMemoryDefault,
-                NotRealMemoryMin = data.NotRelaMemoryMin
+                Error = result.Error,
+                Response = data == null ? null : new DomainMemoryDefaultValue
+                {
+                    RealMemoryMin = data.RelaMemoryMin,
+                    RealMemoryDefault = data.RelaMemoryDefault,
+                    NotRealMemoryMin = data.NotRelaMemoryMin
+                }
             };
         }
         /// <summary>
@@ -104,25 +109,26 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Memory
         /// </summary>
         /// <param name="deviceIp">IP地址</param>
         /// <returns>内存分配信息</returns>
-        public async Task<IDomainMemory> GetDomainMemoryAsync(string deviceIp)
+        public async Task<RemoteCallResult<DomainMemory>> GetDomainMemoryAsync(string deviceIp)
         {
             // A null reply means the request failed; the caller gets null instead of a partial
             // configuration.
-            var data = await _remoteCallProvider.Request<GetDomainMenoryOutput>(deviceIp,
+            var result = await _remoteCallProvider.CallAsync<GetDomainMenoryOutput>(deviceIp,
               504, Convert.ToUInt32(FunctionCollention.Memory), Convert.ToUInt32(MemoryOffset.GetDomainMenory));
-            if (data == null)
-            {
-                return null;
-            }
+            var data = result.Response;
             // IsInitConfig is true only for InitConfig; CustomConfig and any other value map to
             // false.
-            return new DomainMemory
+            return new RemoteCallResult<DomainMemory>
             {
-                RealMemory = data.RelaMemory,
-                NotRealMemory = data.NotRelaMemory,
-                RelaMemoryMin = data.RelaMemoryMin,
-                NotRealMemoryMin = data.NotRelaMemoryMin,
-                IsInitConfig = data.MemoryConfigType == MemoryConfigType.InitConfig
+                Error = result.Error,
+                Response = data == null ? null : new DomainMemory
+                {
+                    RealMemory = data.RelaMemory,
+                    NotRealMemory = data.NotRelaMemory,
+                    RelaMemoryMin = data.RelaMemoryMin,
+                    NotRealMemoryMin = data.NotRelaMemoryMin,
+                    IsInitConfig = data.MemoryConfigType == MemoryConfigType.InitConfig
+                }
             };
         }
 
@@ -131,11 +137,11 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Memory
         /// </summary>
         /// <param name="deviceIp">IP地址</param>
         /// <returns>操作结果</returns>
-        public async Task<bool> InitMemoryConfig(string deviceIp)
+        public async Task<RemoteCallResult<bool>> InitMemoryConfig(string deviceIp)
         {
             // Sends an empty body and reads the first reply byte as the result; the longer send
             // timeout matches the set-memory call.
-            return await _remoteCallProvider.Request(deviceIp,
+            return await _remoteCallProvider.CallAsync(deviceIp,
               504, Convert.ToUInt32(FunctionCollention.Memory), Convert.ToUInt32(MemoryOffset.SetInitConfig), 10000, 1000);
         }
     }

@@ -1,11 +1,11 @@
 using Melmenex.Ide.DeviceManager.Core.Infrastructure.Services.Adi.Disk;
 
-namespace Melmenex.Ide.DeviceManager.Infrastructure.Services.Adi.Disk
+namespace Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Disk
 {
     /// <summary>
     /// 磁盘信息
     /// </summary>
-    class DiskInfo : IDiskInfo
+    public class DiskInfo : IDiskInfo
     {
         /// <summary>
         /// 磁盘总容量（单位GB）
