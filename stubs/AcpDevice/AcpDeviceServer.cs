@@ -114,6 +114,9 @@ namespace AcpDevice
         /// </summary>
         public void Start(int port = 0)
         {
+            // In a test the callers block pool threads on their calls while the device answers
+            // on the pool too: enough threads from the start, so no answer waits for the pool.
+            ThreadPool.SetMinThreads(32, 32);
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;

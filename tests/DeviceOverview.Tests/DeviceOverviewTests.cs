@@ -29,9 +29,6 @@ namespace DeviceOverview.Tests
             Files = Directory.CreateTempSubdirectory("device-overview-tests").FullName;
             Server = AcpDeviceServer.FromSettings(Path.Combine(AppContext.BaseDirectory, "devices.json"), Files, RebootIp, ShutdownIp, RteIp);
             Server.Start();
-            // The stand-in shares this process's thread pool with the calls, each of which holds a
-            // thread while it waits: enough threads that the stand-in still answers in time.
-            ThreadPool.SetMinThreads(32, 32);
             PluginManager.Instance.Initialize(Path.Combine(AppContext.BaseDirectory, "Plugins"));
         }
 
