@@ -19,6 +19,9 @@ namespace Melmenex.Ide.Utilities.Common
             _canExecute = canExecute;
         }
 
+        /// <summary>
+        /// Raised by NotifyCanExecuteChanged, and also whenever WPF requeries its commands.
+        /// </summary>
         public event EventHandler CanExecuteChanged
         {
             add
