@@ -5,8 +5,6 @@
 // installed on this machine) give its name, version, Product and Pack-Type (lib, cmp or service).
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -150,18 +148,8 @@ namespace AcpDevice
             if (file == null || !File.Exists(file) || !File.ReadAllBytes(file).AsSpan().StartsWith("!<arch>\n"u8))
                 return null;
             var fields = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            try
-            {
-                using var dpkg = Process.Start(new ProcessStartInfo("dpkg-deb", new[] { "-f", file }) { RedirectStandardOutput = true, RedirectStandardError = true });
-                var lines = dpkg.StandardOutput.ReadToEnd().Split('\n');
-                dpkg.WaitForExit();
-                // Continuation lines (a long Description) start with a space and are left out.
-                foreach (var line in lines.Where(l => l.Contains(':') && !l.StartsWith(' ')))
-                    fields[line.Substring(0, line.IndexOf(':'))] = line.Substring(line.IndexOf(':') + 1).Trim();
-            }
-            catch (Win32Exception)
-            {
-            }
+            foreach (var (name, value) in PackageRepository.DebControl.Read(file))
+                fields[name] = value;
             var parts = Path.GetFileNameWithoutExtension(debName).Split('_');
             return new Package
             {

@@ -8,8 +8,6 @@
 // The folder holds one subfolder per repository. Clients find it by the setting PACKAGE_REPOSITORY_URL.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -190,8 +188,11 @@ namespace PackageRepository
             var properties = new JsonArray();
             if (file.EndsWith(".deb"))
             {
-                foreach (var (key, value) in Control(file))
+                foreach (var (name, value) in DebControl.Read(file))
+                {
+                    string key = name.ToLowerInvariant();
                     properties.Add(new JsonObject { ["key"] = key == "package" ? "deb.name" : "deb." + key, ["value"] = value });
+                }
             }
             return new JsonObject
             {
@@ -203,24 +204,6 @@ namespace PackageRepository
                 ["modified"] = info.LastWriteTimeUtc.ToString("yyyy-MM-ddTHH:mm:ss.fffZ"),
                 ["properties"] = properties,
             };
-        }
-
-        /// <summary>A .deb's control fields, lower-case names (dpkg-deb reads them; nothing is installed).</summary>
-        private static IEnumerable<(string, string)> Control(string file)
-        {
-            string output = string.Empty;
-            try
-            {
-                using var dpkg = Process.Start(new ProcessStartInfo("dpkg-deb", new[] { "-f", file }) { RedirectStandardOutput = true, RedirectStandardError = true });
-                output = dpkg.StandardOutput.ReadToEnd();
-                dpkg.WaitForExit();
-            }
-            catch (Win32Exception)
-            {
-            }
-            // Continuation lines (a long Description) start with a space and are left out.
-            return output.Split('\n').Where(l => l.Contains(':') && !l.StartsWith(' '))
-                .Select(l => (l.Substring(0, l.IndexOf(':')).ToLowerInvariant(), l.Substring(l.IndexOf(':') + 1).Trim()));
         }
     }
 }
