@@ -1,13 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using AcpDevice;
 using Melmenex.Ide.PluginCore;
 using PackageRepository;
+using TargetManager.Tests;
 using Xunit;
 
 namespace PackageInstallation.Tests
@@ -59,18 +56,9 @@ namespace PackageInstallation.Tests
             File.WriteAllText(Path.Combine(tree, "lib", "systemd", "system", service + ".service"), $"[Service]\nExecStart=/usr/bin/{service}\n");
             Directory.CreateDirectory(folder);
             var deb = Path.Combine(folder, $"{name}_{version}_amd64.deb");
-            Run("dpkg-deb", "--build", "--root-owner-group", "-Zgzip", tree, deb);
+            SshServer.Run("dpkg-deb", "--build", "--root-owner-group", "-Zgzip", tree, deb);
             Directory.Delete(tree, true);
             return deb;
-        }
-
-        public static string Run(string file, params string[] args)
-        {
-            using var process = Process.Start(new ProcessStartInfo(file, args) { RedirectStandardOutput = true });
-            string output = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-            Assert.Equal(0, process.ExitCode);
-            return output;
         }
 
         public void Dispose()
@@ -85,63 +73,27 @@ namespace PackageInstallation.Tests
     public sealed class InstallCollection : ICollectionFixture<InstallFixture> { }
 
     /// <summary>
-    /// A device reached over SSH: Debian's openssh-server on a loopback port of its own with a host
-    /// key made here, in a mount namespace whose /etc/passwd and /etc/shadow are copies with the
-    /// device's user (not root) added, so nothing on the machine changes. The session's PATH starts
-    /// with stubs/DeviceCommands and DEVICE_ROOT names the folder standing for the device's "/", which
-    /// holds the device's own /etc/shadow for sudo. Needs root (as CI runs).
+    /// A device reached over SSH: the target manager tests' SshServer with a user that is not root.
+    /// The session's PATH starts with stubs/DeviceCommands and DEVICE_ROOT names the folder standing
+    /// for the device's "/", which holds the device's own /etc/shadow for sudo.
     /// </summary>
     public sealed class DeviceSshServer : IDisposable
     {
-        public const string User = "melmenex", Password = "melmenex-test";
+        public const string User = SshServer.User, Password = SshServer.Password;
         private const int Uid = 4242;
-        private readonly Process _sshd;
-        private readonly string _folder;
+        private readonly SshServer _sshd;
 
         public DeviceSshServer()
         {
-            _folder = Directory.CreateTempSubdirectory("ssh-device").FullName;
-            File.SetUnixFileMode(_folder, (UnixFileMode)0b111_101_101);
-            string ssh = Directory.CreateDirectory(Path.Combine(_folder, "ssh"), UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute).FullName;
-            Home = Directory.CreateDirectory(Path.Combine(_folder, "home")).FullName;
-            Root = Directory.CreateDirectory(Path.Combine(_folder, "device", "etc")).Parent.FullName;
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            InstallFixture.Run("ssh-keygen", "-q", "-t", "ed25519", "-N", "", "-f", Path.Combine(ssh, "host_key"));
-            string hash = InstallFixture.Run("perl", "-e", $"print crypt('{Password}', '$6$' . join('', map {{ ('a'..'z')[rand 26] }} 1..16))");
-            File.WriteAllText(Path.Combine(ssh, "passwd"), File.ReadAllText("/etc/passwd") + $"{User}:x:{Uid}:{Uid}::{Home}:/bin/sh\n");
-            File.WriteAllText(Path.Combine(ssh, "shadow"), File.ReadAllText("/etc/shadow") + $"{User}:{hash}:20000:0:99999:7:::\n");
-            File.WriteAllText(Path.Combine(Root, "etc", "shadow"), $"{User}:{hash}:20000:0:99999:7:::\n");
-            File.WriteAllLines(Path.Combine(ssh, "sshd_config"), new[]
-            {
-                $"Port {Port}", "ListenAddress 127.0.0.1", $"HostKey {ssh}/host_key", $"PidFile {ssh}/sshd.pid",
-                "UsePAM no", "PasswordAuthentication yes", "StrictModes no", "Subsystem sftp internal-sftp",
-                $"SetEnv PATH={Path.Combine(AppContext.BaseDirectory, "DeviceCommands")}:/usr/bin:/bin DEVICE_ROOT={Root}",
-            });
-            InstallFixture.Run("chown", "-R", $"{Uid}:{Uid}", Home, Root);
-            _sshd = Process.Start(new ProcessStartInfo("unshare", new[] { "-m", "sh", "-c",
-                $"mount -t tmpfs tmpfs /run && mkdir /run/sshd && mount --bind {ssh}/passwd /etc/passwd && mount --bind {ssh}/shadow /etc/shadow && exec /usr/sbin/sshd -D -e -f {ssh}/sshd_config" })
-            { RedirectStandardError = true });
-            _sshd.BeginErrorReadLine();
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    using (new TcpClient("127.0.0.1", Port)) break;
-                }
-                catch (SocketException) when (i < 50 && !_sshd.HasExited)
-                {
-                    Thread.Sleep(100);
-                }
-            }
+            Root = Directory.CreateTempSubdirectory("ssh-device-root").FullName;
+            _sshd = new SshServer(Uid, $"SetEnv PATH={Path.Combine(AppContext.BaseDirectory, "DeviceCommands")}:/usr/bin:/bin DEVICE_ROOT={Root}");
+            AddFile("etc/shadow", $"{User}:{_sshd.Hash}:20000:0:99999:7:::\n");
         }
 
-        public int Port { get; }
+        public int Port => _sshd.Port;
 
         /// <summary>The device user's home, where the SFTP upload's relative folder lies.</summary>
-        public string Home { get; }
+        public string Home => _sshd.Home;
 
         /// <summary>The folder standing for the device's "/".</summary>
         public string Root { get; }
@@ -151,7 +103,7 @@ namespace PackageInstallation.Tests
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Root, path)));
             File.WriteAllText(Path.Combine(Root, path), text);
-            InstallFixture.Run("chown", "-R", $"{Uid}:{Uid}", Root);
+            SshServer.Run("chown", "-R", $"{Uid}:{Uid}", Root);
         }
 
         /// <summary>What the device's commands were asked, one line each.</summary>
@@ -168,9 +120,8 @@ namespace PackageInstallation.Tests
 
         public void Dispose()
         {
-            _sshd.Kill(true);
-            _sshd.WaitForExit();
-            Directory.Delete(_folder, true);
+            _sshd.Dispose();
+            Directory.Delete(Root, true);
         }
     }
 }
