@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -49,6 +50,35 @@ namespace ComponentManagement.Tests
             var logger = catalog.Single(c => c.PluginName == "logger");
             Assert.Equal(("coAB", "service", "logger component", "logger_2.0.0_amd64.deb"), (logger.ProductName, logger.PacketType, logger.Desc, logger.DebName));
             Assert.Equal(new[] { "1.0.0", "1.2.0" }, JFrogService.GetComponents("demo").Select(c => c.Version).Order());
+            // The name goes into the search as a JSON string value, quotes and all.
+            Assert.Empty(JFrogService.GetComponents("de\"mo"));
+        }
+
+        [Fact]
+        public void Catalog_PickingAnotherVersionReplacesTheShownModel()
+        {
+            var demo = JFrogService.GetComponents("demo").OrderBy(c => c.Version).ToArray();
+
+            // ViewModelBase.SetProperty skips a value that equals the field: the pick must not.
+            Assert.False(EqualityComparer<ComponentModel>.Default.Equals(demo[1], demo[0]));
+            // A refresh finds the selected component again by its name and version.
+            Assert.Equal(demo[0], JFrogService.GetComponents("demo").Single(c => c.Version == "1.0.0"));
+        }
+
+        [Fact]
+        public void Strings_FollowTheDeviceManagersLanguage()
+        {
+            var culture = Thread.CurrentThread.CurrentUICulture;
+            // DeviceManagementService sets the UI culture on a language change.
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh");
+            try
+            {
+                Assert.Equal("组件管理", LanguageManager.Instance["ComponentManagement"]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
         }
 
         [Fact]

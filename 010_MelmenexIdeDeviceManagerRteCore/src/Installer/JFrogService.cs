@@ -34,7 +34,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Installer
             {
                 return null;
             }
-            string aql = $"items.find({{\"repo\":{{\"$eq\":\"{Repo}\"}},\"path\":{{\"$match\":\"rte/{name}/*\"}},\"name\":{{\"$match\":\"*.deb\"}}}})" +
+            string aql = $"items.find({{\"repo\":{{\"$eq\":\"{Repo}\"}},\"path\":{{\"$match\":{JsonValue.Create($"rte/{name}/*").ToJsonString()}}},\"name\":{{\"$match\":\"*.deb\"}}}})" +
                 ".include(\"repo\",\"path\",\"name\",\"size\",\"created\",\"modified\",\"property\")";
             try
             {

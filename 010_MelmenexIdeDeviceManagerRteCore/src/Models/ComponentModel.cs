@@ -55,9 +55,9 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Models
         public string SerStartStatus => LanguageManager.Instance[EdStatus == 3 ? "Enabled" : "Disabled"];
         public string CmpRunningStatus => LanguageManager.Instance[EdStatus == 4 ? "Stopped" : "Running"];
 
-        /// <summary>The same component: the same plugin name, whatever its version.</summary>
-        public override bool Equals(object obj) => obj is ComponentModel other && other.PluginName == PluginName;
+        /// <summary>The same component in the same version: another version is another model.</summary>
+        public override bool Equals(object obj) => obj is ComponentModel other && other.PluginName == PluginName && other.Version == Version;
 
-        public override int GetHashCode() => PluginName?.GetHashCode() ?? 0;
+        public override int GetHashCode() => HashCode.Combine(PluginName, Version);
     }
 }

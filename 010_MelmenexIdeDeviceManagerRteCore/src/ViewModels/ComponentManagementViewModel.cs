@@ -712,9 +712,6 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                             screenInstallPluginAbundantViewModel.FiltrationComponentModel.PluginName!.Equals(screenPublishedPluginAbundantViewModel.FiltrationComponentModel.PluginName, StringComparison.OrdinalIgnoreCase))
                         {
                             screenPublishedPluginAbundantViewModel.FiltrationComponentModel.InitiateMode = screenInstallPluginAbundantViewModel.FiltrationComponentModel.Version;
-                            // An update is offered only when the catalog holds a newer version.
-                            if (VersionHelper.VersionComparison(screenPublishedPluginAbundantViewModel.VersionItems[0], screenInstallPluginAbundantViewModel.FiltrationComponentModel.Version) <= 0)
-                                continue;
                             screenInstallPluginAbundantViewModel.InstalledUpdateEnabled = Visibility.Visible;
                             screenInstallPluginAbundantViewModel.UpdateVersionItems = screenPublishedPluginAbundantViewModel.VersionItems;
                             screenInstallPluginAbundantViewModel.SelectUpdateVersion = screenPublishedPluginAbundantViewModel.SelectVersion;

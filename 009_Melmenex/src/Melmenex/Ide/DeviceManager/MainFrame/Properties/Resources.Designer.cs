@@ -19,7 +19,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
+    public class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -60,7 +60,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Debian packages (*.deb)|*.deb.
         /// </summary>
-        internal static string DebFilter {
+        public static string DebFilter {
             get {
                 return ResourceManager.GetString("DebFilter", resourceCulture);
             }
@@ -69,7 +69,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Choose a package.
         /// </summary>
-        internal static string DebTitle {
+        public static string DebTitle {
             get {
                 return ResourceManager.GetString("DebTitle", resourceCulture);
             }
@@ -78,7 +78,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Downloading the {0} package.
         /// </summary>
-        internal static string DownloadServicePackage {
+        public static string DownloadServicePackage {
             get {
                 return ResourceManager.GetString("DownloadServicePackage", resourceCulture);
             }
@@ -87,7 +87,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to {0} must not be empty..
         /// </summary>
-        internal static string EmptyInput {
+        public static string EmptyInput {
             get {
                 return ResourceManager.GetString("EmptyInput", resourceCulture);
             }
@@ -96,7 +96,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to File not found: {0}.
         /// </summary>
-        internal static string FileNotFound {
+        public static string FileNotFound {
             get {
                 return ResourceManager.GetString("FileNotFound", resourceCulture);
             }
@@ -105,7 +105,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Installing {0}....
         /// </summary>
-        internal static string InstallingService {
+        public static string InstallingService {
             get {
                 return ResourceManager.GetString("InstallingService", resourceCulture);
             }
@@ -114,7 +114,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Install {0}.
         /// </summary>
-        internal static string InstallService {
+        public static string InstallService {
             get {
                 return ResourceManager.GetString("InstallService", resourceCulture);
             }
@@ -123,7 +123,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Invalid IP address.
         /// </summary>
-        internal static string InvalidIpAddress {
+        public static string InvalidIpAddress {
             get {
                 return ResourceManager.GetString("InvalidIpAddress", resourceCulture);
             }
@@ -132,7 +132,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Not a number.
         /// </summary>
-        internal static string InvalidNumber {
+        public static string InvalidNumber {
             get {
                 return ResourceManager.GetString("InvalidNumber", resourceCulture);
             }
@@ -141,7 +141,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Invalid port: {0}.
         /// </summary>
-        internal static string InvalidPort {
+        public static string InvalidPort {
             get {
                 return ResourceManager.GetString("InvalidPort", resourceCulture);
             }
@@ -150,7 +150,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to IP address.
         /// </summary>
-        internal static string IPAddress {
+        public static string IPAddress {
             get {
                 return ResourceManager.GetString("IPAddress", resourceCulture);
             }
@@ -159,7 +159,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Login.
         /// </summary>
-        internal static string Login {
+        public static string Login {
             get {
                 return ResourceManager.GetString("Login", resourceCulture);
             }
@@ -168,7 +168,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to No package was found in the repository..
         /// </summary>
-        internal static string OnlineInstallError {
+        public static string OnlineInstallError {
             get {
                 return ResourceManager.GetString("OnlineInstallError", resourceCulture);
             }
@@ -177,7 +177,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Overview.
         /// </summary>
-        internal static string Overview {
+        public static string Overview {
             get {
                 return ResourceManager.GetString("Overview", resourceCulture);
             }
@@ -186,7 +186,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Password.
         /// </summary>
-        internal static string Password {
+        public static string Password {
             get {
                 return ResourceManager.GetString("Password", resourceCulture);
             }
@@ -195,7 +195,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to The password is wrong..
         /// </summary>
-        internal static string PasswordInputError {
+        public static string PasswordInputError {
             get {
                 return ResourceManager.GetString("PasswordInputError", resourceCulture);
             }
@@ -204,7 +204,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Permission denied: check the user name and password..
         /// </summary>
-        internal static string PermissionDenied {
+        public static string PermissionDenied {
             get {
                 return ResourceManager.GetString("PermissionDenied", resourceCulture);
             }
@@ -213,7 +213,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Port.
         /// </summary>
-        internal static string Port {
+        public static string Port {
             get {
                 return ResourceManager.GetString("Port", resourceCulture);
             }
@@ -222,7 +222,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Rebooting.
         /// </summary>
-        internal static string Rebooting {
+        public static string Rebooting {
             get {
                 return ResourceManager.GetString("Rebooting", resourceCulture);
             }
@@ -231,7 +231,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Restarting the RTE failed..
         /// </summary>
-        internal static string RteRebootFailed {
+        public static string RteRebootFailed {
             get {
                 return ResourceManager.GetString("RteRebootFailed", resourceCulture);
             }
@@ -240,7 +240,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Scan.
         /// </summary>
-        internal static string Scan {
+        public static string Scan {
             get {
                 return ResourceManager.GetString("Scan", resourceCulture);
             }
@@ -249,7 +249,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Press again to stop scanning.
         /// </summary>
-        internal static string ScanButtonTip {
+        public static string ScanButtonTip {
             get {
                 return ResourceManager.GetString("ScanButtonTip", resourceCulture);
             }
@@ -258,7 +258,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Scanning.
         /// </summary>
-        internal static string Scanning {
+        public static string Scanning {
             get {
                 return ResourceManager.GetString("Scanning", resourceCulture);
             }
@@ -267,7 +267,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to User name.
         /// </summary>
-        internal static string Username {
+        public static string Username {
             get {
                 return ResourceManager.GetString("Username", resourceCulture);
             }
@@ -276,7 +276,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to User {0} does not exist..
         /// </summary>
-        internal static string UsernameNotExist {
+        public static string UsernameNotExist {
             get {
                 return ResourceManager.GetString("UsernameNotExist", resourceCulture);
             }
@@ -285,9 +285,126 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         /// <summary>
         ///   Looks up a localized string similar to The value must be a positive integer..
         /// </summary>
-        internal static string ValuePositiveInteger {
+        public static string ValuePositiveInteger {
             get {
                 return ResourceManager.GetString("ValuePositiveInteger", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cores.
+        /// </summary>
+        public static string Cores {
+            get {
+                return ResourceManager.GetString("Cores", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Disk.
+        /// </summary>
+        public static string Disk {
+            get {
+                return ResourceManager.GetString("Disk", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Frequency.
+        /// </summary>
+        public static string Frequency {
+            get {
+                return ResourceManager.GetString("Frequency", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load.
+        /// </summary>
+        public static string Load {
+            get {
+                return ResourceManager.GetString("Load", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Memory.
+        /// </summary>
+        public static string Memory {
+            get {
+                return ResourceManager.GetString("Memory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Model.
+        /// </summary>
+        public static string Model {
+            get {
+                return ResourceManager.GetString("Model", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reboot.
+        /// </summary>
+        public static string Reboot {
+            get {
+                return ResourceManager.GetString("Reboot", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Restart RTE.
+        /// </summary>
+        public static string RebootRte {
+            get {
+                return ResourceManager.GetString("RebootRte", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Refresh.
+        /// </summary>
+        public static string Refresh {
+            get {
+                return ResourceManager.GetString("Refresh", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shut down.
+        /// </summary>
+        public static string Shutdown {
+            get {
+                return ResourceManager.GetString("Shutdown", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Temperature.
+        /// </summary>
+        public static string Temperature {
+            get {
+                return ResourceManager.GetString("Temperature", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Total.
+        /// </summary>
+        public static string Total {
+            get {
+                return ResourceManager.GetString("Total", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Used.
+        /// </summary>
+        public static string Used {
+            get {
+                return ResourceManager.GetString("Used", resourceCulture);
             }
         }
     }
