@@ -59,10 +59,17 @@ namespace _3S.CoDeSys.Core.Components
         /// <summary>The one concrete class that implements the interface.</summary>
         public Type FindImplementation(Type interfaceType)
         {
-            Type type = Types().FirstOrDefault(t => interfaceType.IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface);
+            Type type = Types().FirstOrDefault(t => Implements(interfaceType, t));
             if (type == null)
                 throw new ArgumentException("No component implements " + interfaceType.FullName);
             return type;
+        }
+
+        /// <summary>False for a type that cannot load (under Mono, a plug-in's WPF types).</summary>
+        static bool Implements(Type interfaceType, Type type)
+        {
+            try { return interfaceType.IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface; }
+            catch (Exception) { return false; }
         }
 
         List<Type> Types()

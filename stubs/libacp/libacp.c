@@ -662,20 +662,19 @@ EXPORT int libacp__unregisterRouterEvent(void *h, uint32_t port)
     return r ? 0 : fail(E_PORT_UNREGISTER);
 }
 
-/* Starts the thread that runs the callbacks; a loop that already runs is an error. */
+/* Starts the thread that runs the callbacks; a loop that already runs is left as it is. */
 EXPORT int libacp_loop_start(void *h)
 {
     inst_t *in = lookup(h);
     if (!in) return -1;
     pthread_mutex_lock(&in->mu);
-    int on = in->loop_on;
-    if (!on) {
+    if (!in->loop_on) {
         in->loop_on = 1;
         pthread_create(&in->loop, NULL, loop_main, in);
         pthread_cond_broadcast(&in->cv);
     }
     pthread_mutex_unlock(&in->mu);
-    return on ? fail(E_ILLEGAL_PARAM) : 0;
+    return 0;
 }
 
 EXPORT int libacp_loop_stop(void *h)

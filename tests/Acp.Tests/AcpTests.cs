@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -80,6 +79,29 @@ namespace Acp.Tests
             Assert.Equal("hello", ((STRING)read[3]).Value.TrimEnd('\0'));
         }
 
+        public class Label : STRUCT { public STRING Text; public INT Count; }
+
+        /// <summary>A STRING keeps its fixed size whatever its characters, alone and inside a STRUCT.</summary>
+        [Fact]
+        public void NonAsciiStringsReadBackAloneAndInAStruct()
+        {
+            using var client = new AcpClient(Local);
+            Assert.Equal(ACP_ERR_SUCCESS, client.WriteVar("Application.PLC_PRG.Var4", new STRING("温度=25℃"), out var error));
+            Assert.Equal(string.Empty, error);
+            var text = new STRING();
+            Assert.Equal(ACP_ERR_SUCCESS, client.ReadVar("Application.PLC_PRG.Var4", text, out _));
+            Assert.Equal("温度=25℃", text.Value.TrimEnd('\0'));
+
+            var label = new Label();
+            label.Text.Value = "Grüße";
+            label.Count.Value = 7;
+            Assert.Equal(ACP_ERR_SUCCESS, client.WriteVar("Application.GVL.stLabel", label, out error));
+            Assert.Equal(string.Empty, error);
+            var back = new Label();
+            Assert.Equal(ACP_ERR_SUCCESS, client.ReadVar("Application.GVL.stLabel", back, out _));
+            Assert.Equal(("Grüße", (short)7), (back.Text.Value.TrimEnd('\0'), back.Count.Value));
+        }
+
         [Fact]
         public void AccessVarsWritesAndReadsInOneCall()
         {
@@ -147,30 +169,33 @@ namespace Acp.Tests
             Assert.Equal(new byte[] { 3, 2, 1, 9 }, reply);
         }
 
+        /// <summary>
+        /// Through public members only: AcpServerNode.Init is internal, so no caller outside the
+        /// library reaches a node's RequestCallback; clients subscribe to what is published.
+        /// </summary>
         [Fact]
         public void TopicMessagesReachSubscribers()
         {
             using var server = new AcpServer("topics", 16201);
-            var serverGot = new BlockingCollection<Request>();
-            // AcpServer keeps its node private; its RequestCallback is where subscribed topics arrive.
-            var node = (AcpServerNode)typeof(AcpServer).GetField("_acpServerNode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(server);
-            node.RequestCallback = serverGot.Add;
             Assert.Equal(ACP_ERR_SUCCESS, server.Start());
             Assert.Equal(ACP_ERR_SUCCESS, server.Subscribe("plc/state", new Request()));
             using var client = new AcpClient(Local);
-            var clientGot = new BlockingCollection<(uint Group, uint Offset, string Topic, byte Data)>();
-            Assert.Equal(ACP_ERR_SUCCESS, client.libacp_Subscribe("plc/cmd", new Action<uint, uint, string, IntPtr, uint, IntPtr>((g, o, topic, data, len, ctx) => clientGot.Add((g, o, topic, Marshal.ReadByte(data)))), IntPtr.Zero));
+            using var listener = new AcpClient(Local);
+            var got = new BlockingCollection<(uint Group, uint Offset, string Topic, byte Data)>();
+            var handler = new Action<uint, uint, string, IntPtr, uint, IntPtr>((g, o, topic, data, len, ctx) => got.Add((g, o, topic, Marshal.ReadByte(data))));
+            Assert.Equal(ACP_ERR_SUCCESS, client.libacp_Subscribe("plc/cmd", handler, IntPtr.Zero));
+            Assert.Equal(ACP_ERR_SUCCESS, listener.libacp_Subscribe("plc/state", handler, IntPtr.Zero));
 
             server.Publish("plc/cmd", new Request { ReadWriteReq = new ReadWriteRequest { IdGroup = 3, Offset = 4, Data = ByteString.CopyFrom(5) } });
-            Assert.True(clientGot.TryTake(out var message, 5000));
+            Assert.True(got.TryTake(out var message, 5000));
             Assert.Equal((3u, 4u, "plc/cmd", (byte)5), message);
 
             var payload = Marshal.AllocHGlobal(1);
             Marshal.WriteByte(payload, 7);
             Assert.Equal(ACP_ERR_SUCCESS, client.libacp_Publish(1, 2, "plc/state", payload, 1));
             Marshal.FreeHGlobal(payload);
-            Assert.True(serverGot.TryTake(out var request, 5000));
-            Assert.Equal((1u, 2u, 7), (request.ReadWriteReq.IdGroup, request.ReadWriteReq.Offset, (int)request.ReadWriteReq.Data[0]));
+            Assert.True(got.TryTake(out message, 5000));
+            Assert.Equal((1u, 2u, "plc/state", (byte)7), message);
         }
 
         [Fact]

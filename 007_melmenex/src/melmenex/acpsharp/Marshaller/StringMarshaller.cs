@@ -4,6 +4,7 @@ namespace melmenex.acpsharp.Marshaller
 {
     /// <summary>
     /// PLC 字符串的编解码：STRING 为 UTF8，WSTRING 为 UTF-16；PLC 中字符串以一个 '\0' 字符结尾，所以字节长度多一个字符宽度。
+    /// 字节长度固定为（长度 + 1）× 字符宽度：先是文本的编码字节，其余补 0。
     /// </summary>
     public sealed class StringMarshaller
     {
@@ -21,13 +22,14 @@ namespace melmenex.acpsharp.Marshaller
 
         public int MarshalSize(string value)
         {
-            return _encoding.GetByteCount(value ?? string.Empty) + _terminatorSize;
+            return ((value ?? string.Empty).Length + 1) * _terminatorSize;
         }
 
         public byte[] Marshal(string value)
         {
             byte[] data = new byte[MarshalSize(value)];
-            _encoding.GetBytes(value ?? string.Empty, 0, (value ?? string.Empty).Length, data, 0);
+            string text = (value ?? string.Empty).TrimEnd('\0');
+            _encoding.GetBytes(text, 0, text.Length, data, 0);
             return data;
         }
 

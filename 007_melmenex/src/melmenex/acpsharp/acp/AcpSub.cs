@@ -56,9 +56,9 @@ namespace melmenex.acpsharp.acp
             _repbuffer = new byte[buffer_size];
             _callback = new ACPNativeMethods.AcpConnCallback(ConnCallback);
             _handler = ACPNativeMethods.acp_client_init_net(deviceID, connectionType, _callback);
-            // The event loop starts here, and reconnect delay is set to 1. Only if the start failed
-            // does the first register or subscribe call start it.
-            isLoopStart = ACPNativeMethods.libacp_loop_start_net(_handler) != ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS;
+            // The event loop starts here, and reconnect delay is set to 1. isLoopStart is still
+            // true afterwards, so the first register or subscribe call starts the loop again.
+            ACPNativeMethods.libacp_loop_start_net(_handler);
             ACPNativeMethods.libacp_reconnect_delay_set(_handler, 1);
             return _handler;
         }
