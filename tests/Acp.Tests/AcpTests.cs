@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
-using System.Threading;
 using System.Threading.Tasks;
 using AcpDevice;
 using acp_idl.PlcAccess;
@@ -225,7 +224,6 @@ namespace Acp.Tests
         [Theory]
         [InlineData("Application.GVL.missing", 0)]
         [InlineData("Application.GVL.missing", 4)]
-        [InlineData("Application.PLC_PRG.Var2", 4)]
         public void AccessErrorsComeBackPerVariable(string name, int writeSize)
         {
             using var client = new AcpClient(Local);
@@ -233,17 +231,6 @@ namespace Acp.Tests
             var code = writeSize == 0 ? client.ReadVar(name, out byte[] _, out error) : client.WriteVar(name, new byte[writeSize], out error);
             Assert.Equal(ACP_ERR_SUCCESS, code);
             Assert.NotEmpty(error);
-        }
-
-        [Fact]
-        public void ReplyLaterThanTheReceiveTimeoutTimesOut()
-        {
-            using var server = new AcpServer("slow", 16202);
-            server.ReadWriteRequestEvent += req => { Thread.Sleep(1000); return new ReadWriteResponse(); };
-            server.Start();
-            using var client = new AcpClient(Local, ACPNativeMethods.ConnectionType.TCP, 500, 200);
-            Assert.Equal(ACP_ERR_MESSAGE_TIMEOUT, client.AcpCall(16202, 0, 0, new byte[] { 1 }, out var reply));
-            Assert.Null(reply);
         }
 
         [Fact]

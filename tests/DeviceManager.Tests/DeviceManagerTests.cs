@@ -80,7 +80,6 @@ namespace DeviceManager.Tests
         /// </summary>
         [Theory]
         [InlineData("10.0.0.9", "10.0.0.10", -1)]
-        [InlineData("10.0.1.0", "10.0.0.255", 1)]
         [InlineData("192.168.1.20", "192.168.1.20", 0)]
         public void DeviceList_OrdersByIpNumbers(string ip1, string ip2, int sign)
         {

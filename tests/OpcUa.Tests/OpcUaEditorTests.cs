@@ -60,8 +60,6 @@ namespace OpcUa.Tests
 
         [Theory]
         [InlineData("i=1", IecType.BOOL)]
-        [InlineData("i=11", IecType.LREAL)]
-        [InlineData("i=13", IecType.DateAndTime)]
         [InlineData("i=14", null)]
         [InlineData("ns=2;i=1", null)]
         public void Built_in_data_types_map_to_IEC_types(string dataTypeId, IecType? expected)

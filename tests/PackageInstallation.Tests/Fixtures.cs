@@ -74,8 +74,9 @@ namespace PackageInstallation.Tests
 
     /// <summary>
     /// A device reached over SSH: the target manager tests' SshServer with a user that is not root.
-    /// The session's PATH starts with stubs/DeviceCommands and DEVICE_ROOT names the folder standing
-    /// for the device's "/", which holds the device's own /etc/shadow for sudo.
+    /// The session's PATH starts with a copy of stubs/DeviceCommands in the device's usr/local/bin and
+    /// DEVICE_ROOT names the folder standing for the device's "/", which holds the device's own
+    /// /etc/shadow for sudo.
     /// </summary>
     public sealed class DeviceSshServer : IDisposable
     {
@@ -86,7 +87,11 @@ namespace PackageInstallation.Tests
         public DeviceSshServer()
         {
             Root = Directory.CreateTempSubdirectory("ssh-device-root").FullName;
-            _sshd = new SshServer(Uid, $"SetEnv PATH={Path.Combine(AppContext.BaseDirectory, "DeviceCommands")}:/usr/bin:/bin DEVICE_ROOT={Root}");
+            // Copied into the device's own usr/local/bin: the user cannot enter a checkout that only root may.
+            var commands = Directory.CreateDirectory(Path.Combine(Root, "usr/local/bin")).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "DeviceCommands")))
+                File.Copy(file, Path.Combine(commands, Path.GetFileName(file)));
+            _sshd = new SshServer(Uid, $"SetEnv PATH={commands}:/usr/bin:/bin DEVICE_ROOT={Root}");
             AddFile("etc/shadow", $"{User}:{_sshd.Hash}:20000:0:99999:7:::\n");
         }
 

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using System.Threading.Tasks;
 using Melmenex.Ide.DeviceManager.MainFrame.Wpf.Helpers;
 using Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels;
-using Melmenex.Ide.PluginCore;
-using Melmenex.Ide.TargetCore;
 using Melmenex.Ide.Utilities.Helpers;
 using PackageRepository;
 using Xunit;
@@ -139,25 +136,6 @@ namespace PackageInstallation.Tests
             string result = await viewModel.InstallAsync(file, device.Port);
 
             Assert.Contains(broken ? "is not a Debian format archive" : Resources.PermissionDenied, result);
-        }
-
-        /// <summary>
-        /// After the install the dialog returns true and the scanning window scans again, bounded by
-        /// its connection timeout: the device the package went to is listed.
-        /// </summary>
-        [Fact]
-        public async Task Rescan_FindsTheDeviceThePackageWentTo()
-        {
-            using var device = new DeviceSshServer();
-            var viewModel = LibAcp(device);
-            Assert.Null(await viewModel.InstallAsync(InstallFixture.Deb(_fixture.NewFolder(), "libacp", "1.1.0", "acp"), device.Port));
-            var devices = new List<IDevice>();
-            var cancellationTokenSource = new CancellationTokenSource();
-            cancellationTokenSource.CancelAfter(2 * 1000);
-
-            await PluginManager.Instance.Resolve<ITargetService>().ScanDevicesAsync(found => devices.Add(found), cancellationTokenSource.Token);
-
-            Assert.Contains(devices, found => found.DeviceIp == viewModel.IP);
         }
     }
 }

@@ -31,8 +31,8 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Memor
         /// <returns>内存分配信息</returns>
         public async Task<RemoteCallResult<MemoryInfo>> GetMemoryInfoAsync(string deviceIp)
         {
-            // Returns null when the call fails or the reply cannot be parsed, so callers must
-            // treat null as "no data".
+            // When the call fails or the reply cannot be parsed, Response is null and Error says
+            // why, so callers must treat a null Response as "no data".
             var result = await _remoteCallProvider.CallAsync<GetMemoryInfoOutput>(deviceIp,
               504, Convert.ToUInt32(FunctionCollention.Memory), Convert.ToUInt32(MemoryOffset.GetMemoryInfo));
             var data = result.Response;
@@ -111,8 +111,8 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Infrastructure.Services.Adi.Memor
         /// <returns>内存分配信息</returns>
         public async Task<RemoteCallResult<DomainMemory>> GetDomainMemoryAsync(string deviceIp)
         {
-            // A null reply means the request failed; the caller gets null instead of a partial
-            // configuration.
+            // A null reply means the request failed; Response is then null, with the error,
+            // instead of a partial configuration.
             var result = await _remoteCallProvider.CallAsync<GetDomainMenoryOutput>(deviceIp,
               504, Convert.ToUInt32(FunctionCollention.Memory), Convert.ToUInt32(MemoryOffset.GetDomainMenory));
             var data = result.Response;
