@@ -58,6 +58,15 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to CPU.
+        /// </summary>
+        public static string Cpu {
+            get {
+                return ResourceManager.GetString("Cpu", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Debian packages (*.deb)|*.deb.
         /// </summary>
         public static string DebFilter {
