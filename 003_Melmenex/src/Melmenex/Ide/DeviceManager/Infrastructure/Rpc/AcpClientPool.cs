@@ -12,10 +12,12 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Rpc
     class AcpClientPool : IAcpClientPool<AcpClient>
     {
         /// <summary>
-        /// This is a plain dictionary with no locking, while the provider calls GetOrAdd from
+        /// This is a plain dictionary guarded by _syncRoot, since the provider calls GetOrAdd from
         /// Task.Run threads.
         /// </summary>
         private readonly IDictionary<string, AcpClient> _acpClients = new Dictionary<string, AcpClient>();
+
+        private readonly object _syncRoot = new object();
 
         /// <summary>
         /// 获取或新建ACP客户端连接
@@ -27,14 +29,17 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Rpc
             // The pool key and the client address are the device IP with ".1.1" appended; Remove
             // must build the key the same way.
             var ip = $"{deviceIp}.1.1";
-            if (!_acpClients.TryGetValue(ip, out var client))
+            lock (_syncRoot)
             {
-                // Arguments: plain connection, 500 and 500, and a buffer size of 10 MB (1024 *
-                // 1024 * 10 = 10485760).
-                client = new AcpClient(ip, ACPNativeMethods.ConnectionType.Plain, 500, 500, 1024 * 1024 * 10);
-                _acpClients.Add(ip, client);
+                if (!_acpClients.TryGetValue(ip, out var client))
+                {
+                    // Arguments: plain connection, 500 and 500, and a buffer size of 10 MB (1024 *
+                    // 1024 * 10 = 10485760).
+                    client = new AcpClient(ip, ACPNativeMethods.ConnectionType.Plain, 500, 500, 1024 * 1024 * 10);
+                    _acpClients.Add(ip, client);
+                }
+                return client;
             }
-            return client;
         }
 
         /// <summary>
@@ -47,7 +52,10 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Rpc
             // The key is built the same way as in GetOrAdd, so removing a raw IP finds the right
             // entry.
             var ip = $"{deviceIp}.1.1";
-            return _acpClients.Remove(ip);
+            lock (_syncRoot)
+            {
+                return _acpClients.Remove(ip);
+            }
         }
 
         /// <summary>
@@ -56,7 +64,10 @@ namespace Melmenex.Ide.DeviceManager.Infrastructure.Rpc
         public void Clear()
         {
             // Only forgets the clients; nothing here disposes them.
-            _acpClients.Clear();
+            lock (_syncRoot)
+            {
+                _acpClients.Clear();
+            }
         }
     }
 }
