@@ -29,7 +29,7 @@ namespace Melmenex.Ide.DeviceManager.Wpf.Helpers
             try
             {
                 JFrogResult jfrogResult = GetJforgMessage(aqlBody);
-                var resultFileInfo = jfrogResult?.Results?.LastOrDefault();
+                var resultFileInfo = jfrogResult?.Results?.FirstOrDefault();
 
                 if (resultFileInfo == null)
                 {
