@@ -33,6 +33,7 @@ namespace Melmenex.Ide.DeviceManager.Wpf.ViewModels
         private string _lastUsername;
         private string _lastPassword;
         private bool _isRunning;
+        private int _loopVersion;
         
         private readonly IDeviceManagementService _deviceManagementService;
         private readonly ISystemService _systemService;
@@ -313,7 +314,8 @@ namespace Melmenex.Ide.DeviceManager.Wpf.ViewModels
         /// </summary>
         private async void StartTaskLoopAsync()
         {
-            while (_isRunning)
+            var version = ++_loopVersion;
+            while (_isRunning && version == _loopVersion)
             {
                 try
                 {
