@@ -213,10 +213,10 @@ namespace Melmenex.Ide.DeviceManager.Wpf.ViewModels
                             string appCommand = string.IsNullOrWhiteSpace(Precommand) ? string.Empty : Precommand + "; ";
                             appCommand += $"echo {QuoteShellArgument(Password)} | sudo -S systemctl stop {QuoteShellArgument(ServiceName)}; sudo dpkg -r {QuoteShellArgument(PackageName)}; " +
                                                     $"sudo dpkg -i {QuoteShellArgument(packageFilePath)}; sudo systemctl start {QuoteShellArgument(ServiceName)}";
-                            string error_result = sshClient.RunCommand(appCommand, out var command_output);
+                            string command_output = sshClient.RunCommand(appCommand, out var error_result);
                             sshClient.Disconnect();
 
-                            return string.IsNullOrWhiteSpace(error_result) ? command_output : null;
+                            return string.IsNullOrWhiteSpace(error_result) ? null : error_result;
                         }
                     }
                 }
