@@ -38,8 +38,8 @@ namespace melmenex.acpsharp.acp
                     _callbackDic.TryGetValue((uint)nTransferId, out callback);
                 }
                 // Progress for an id with no registered callback is ignored and the transfer
-                // continues; this also happens if the native side reports before Transfer has
-                // stored the entry.
+                // continues; a report that arrives while Transfer is starting waits on the lock
+                // until the entry is stored.
                 if (callback == null)
                 {
                     return 0;
@@ -93,6 +93,8 @@ namespace melmenex.acpsharp.acp
             ACPNativeMethods.libacp_makeAcpDeviceAddr(DeviceID, 200, ref _acpDeviceAddr);
 
             taskId = 0;
+            lock (_lockObj)
+            {
             uint ret = ACPNativeMethods.AcpFileTransfer(
                 _acpDeviceAddr,
                 4098u,
@@ -108,14 +110,12 @@ namespace melmenex.acpsharp.acp
                 taskId = ret;
                 return ACPNativeMethods.getError_Win();
             }
-            lock (_lockObj)
-            {
-                // Indexing rather than Add means a reused id replaces the older callback instead
-                // of throwing.
-                _callbackDic[ret] = callback;
-            }
+            // Indexing rather than Add means a reused id replaces the older callback instead
+            // of throwing.
+            _callbackDic[ret] = callback;
             taskId = ret;
             return ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS;
+            }
         }
         #endregion
          
