@@ -44,10 +44,11 @@ namespace melmenex.acpsharp.acp
         /// </summary>
         public void UnInit()
         {
-            // The handle is not cleared after release, so a second UnInit call releases it again.
+            // The handle is cleared after release, so a second UnInit call does nothing.
             if (_handler != IntPtr.Zero)
             {
                 ACPNativeMethods.libacp_releaseInstance(_handler);
+                _handler = IntPtr.Zero;
             }
         }
 
