@@ -184,6 +184,8 @@ namespace Acp.Tests
             var handler = new Action<uint, uint, string, IntPtr, uint, IntPtr>((g, o, topic, data, len, ctx) => got.Add((g, o, topic, Marshal.ReadByte(data))));
             Assert.Equal(ACP_ERR_SUCCESS, client.libacp_Subscribe("plc/cmd", handler, IntPtr.Zero));
             Assert.Equal(ACP_ERR_SUCCESS, listener.libacp_Subscribe("plc/state", handler, IntPtr.Zero));
+            var stray = new BlockingCollection<string>();
+            Assert.Equal(ACP_ERR_SUCCESS, client.libacp_Subscribe("plc/other", new Action<uint, uint, string, IntPtr, uint, IntPtr>((g, o, topic, data, len, ctx) => stray.Add(topic)), IntPtr.Zero));
 
             server.Publish("plc/cmd", new Request { ReadWriteReq = new ReadWriteRequest { IdGroup = 3, Offset = 4, Data = ByteString.CopyFrom(5) } });
             Assert.True(got.TryTake(out var message, 5000));
@@ -195,6 +197,7 @@ namespace Acp.Tests
             Marshal.FreeHGlobal(payload);
             Assert.True(got.TryTake(out message, 5000));
             Assert.Equal((1u, 2u, "plc/state", (byte)7), message);
+            Assert.Empty(stray);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using acp_idl.readwrite;
 using acp_idl.write;
 using melmenex.acpsharp.acp.native;
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using static melmenex.acpsharp.acp.native.ACPNativeMethods;
 
@@ -187,11 +188,11 @@ namespace melmenex.acpsharp.acp
         }
 
         protected Action<uint, uint, string, IntPtr, uint, IntPtr> _subscribeCallbackClient;
+        private readonly ConcurrentDictionary<string, Action<uint, uint, string, IntPtr, uint, IntPtr>> _topicCallbacks = new ConcurrentDictionary<string, Action<uint, uint, string, IntPtr, uint, IntPtr>>();
         public AcpErrorCode libacp_Subscribe(string szTopic, Action<uint, uint, string, IntPtr, uint, IntPtr> callback, IntPtr lpContext)
         {
-            // Callbacks accumulate. Each subscribe adds one more, and all of them fire for every
-            // topic.
-            this._subscribeCallbackClient += callback; 
+            // Callbacks are kept per topic and fire only for messages on that topic.
+            _topicCallbacks.AddOrUpdate(szTopic, callback, (key, existing) => existing + callback);
             return _acpSub.libacp_Subscribe(szTopic,_internalCallback, lpContext);
 
         }
@@ -213,6 +214,7 @@ namespace melmenex.acpsharp.acp
         /// <returns></returns>
         public AcpErrorCode libacp_Unsubscribe(string szTopic)
         {
+            _topicCallbacks.TryRemove(szTopic, out _);
             return _acpSub.libacp_Unsubscribe(szTopic);
         }
 
@@ -220,7 +222,10 @@ namespace melmenex.acpsharp.acp
         private pfnSubscribeCallbackClient _internalCallback;
         protected virtual void SubscribeCallbackClient(uint idGroup, uint idOffset, string szTopic, IntPtr data, uint dataLen, IntPtr lpContext)
         {
-            this._subscribeCallbackClient?.Invoke(idGroup, idOffset, szTopic, data, dataLen, lpContext);
+            if (szTopic != null && _topicCallbacks.TryGetValue(szTopic, out var topicCallback))
+            {
+                topicCallback?.Invoke(idGroup, idOffset, szTopic, data, dataLen, lpContext);
+            }
         }
 
         #endregion
