@@ -18,6 +18,8 @@ namespace Acp.Tests
             Assert.Equal(-2, i16.Value);
             Assert.Equal(1, dint.Value);
             Assert.True(b.Value);
+            var ltime = new LTIME(); ltime.Unmarshal(new LTIME(TimeSpan.FromMilliseconds(-5)).Marshal());
+            Assert.Equal(TimeSpan.FromMilliseconds(-5), ltime.Value);
             Assert.Equal(new byte[] { 0xFE, 0xFF }, new INT(-2).Marshal());
             Assert.Equal(new byte[] { 0 }, new BOOL(false).Marshal());
         }

@@ -51,7 +51,7 @@ namespace melmenex.acpsharp.plcopen
         {
             // Dividing by 100 turns nanoseconds back into ticks, so precision below 100 ns is
             // lost.
-            Value = TimeSpan.FromTicks((long) (BitConverter.ToUInt64(buffer, offset) / 100));
+            Value = TimeSpan.FromTicks(BitConverter.ToInt64(buffer, offset) / 100);
         }
     }
 }
