@@ -92,6 +92,12 @@ namespace CpuCoreDistribution.Tests
             Assert.Equal(CpuIsolationHandlers.ModelName, viewModel.ModelName);
             Assert.Equal((4, 3), (viewModel.TotalCpu, viewModel.DistributableCount));
             Assert.Equal("0! 1 2 | 3", Split(viewModel));
+
+            // Two refreshes that overlap still show each core once.
+            viewModel.GetCpuInfo();
+            viewModel.GetCpuInfo();
+            await Task.Delay(1000);
+            Assert.Equal("0! 1 2 | 3", Split(viewModel));
         }
 
         /// <summary>

@@ -45,6 +45,7 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.ViewModels
         private bool _isRestarStatus;
 
         private bool _isInitialized;
+        private int _cpuInfoRequest;
 
         private ICommand _checkCommand;
         private ICommand _refreshCommand;
@@ -102,6 +103,7 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.ViewModels
         /// </summary>
         public async void GetCpuInfo()
         {
+            var request = ++_cpuInfoRequest;
             IsRestarStatus = false;
             // Both lists and their snapshots are emptied before the device is queried, so a failed
             // query leaves the lists empty rather than stale.
@@ -114,14 +116,14 @@ namespace Melmenex.Ide.DeviceManager.CpuCoreDistribution.ViewModels
             }
 
             var getCpuInfoOutput=await _cpuCoreDistributionService.GetCpuInfoAsync(Device.DeviceIp);
-            if (getCpuInfoOutput == null)
+            if (getCpuInfoOutput == null || request != _cpuInfoRequest)
             {
                 return;
             }
             ModelName = getCpuInfoOutput.ModelName;
             var response =
                 await _cpuCoreDistributionService.GetCpuIsolationAsync(Device.DeviceIp);
-            if (response == null)
+            if (response == null || request != _cpuInfoRequest)
             {
                 return;
             }
