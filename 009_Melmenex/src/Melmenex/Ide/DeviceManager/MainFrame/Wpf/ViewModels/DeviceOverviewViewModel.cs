@@ -389,6 +389,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
         #region 异步执行任务
 
         private bool _isRunning;
+        private int _loopGeneration;
         private readonly IDeviceManagementService<IDevice> _deviceManagementService;
         private readonly ISystemService _systemService;
         private readonly ICpuService _cpuService;
@@ -433,7 +434,8 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
         /// </summary>
         private async void StartTaskLoopAsync()
         {
-            while (_isRunning)
+            var generation = ++_loopGeneration;
+            while (_isRunning && generation == _loopGeneration)
             {
                 try
                 {
