@@ -96,8 +96,8 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Views
 
             // 父窗口左上角的物理坐标
             var parentPosition = parent.PointToScreen(new Point(0, 0));
-            double parentX = parentPosition.X * dpiX;
-            double parentY = parentPosition.Y * dpiY;
+            double parentX = parentPosition.X;
+            double parentY = parentPosition.Y;
 
             // 子窗口的物理尺寸
             double childWidth = child.Width * dpiX;
