@@ -47,6 +47,7 @@ namespace _3S.CoDeSys.Core.Objects
     {
         IObject Object { get; }
         bool IsToModify { get; }
+        void AddProperty(IObjectProperty property);
     }
 
     public interface IEditor
@@ -114,6 +115,13 @@ namespace IdeSdk
         public string Name => Entry.Name;
         public IObject Object => Entry.Object;
         public bool IsToModify { get; internal set; }
+
+        public void AddProperty(IObjectProperty property)
+        {
+            if (!IsToModify)
+                throw new InvalidOperationException("The object is not open for modification.");
+            Entry.Properties.Add(property);
+        }
     }
 
     public class ObjectManager : IObjectManager8
@@ -124,6 +132,7 @@ namespace IdeSdk
             public Guid Guid, Parent;
             public string Name;
             public IObject Object;
+            public readonly List<IObjectProperty> Properties = new List<IObjectProperty>();
         }
 
         readonly List<Entry> entries = new List<Entry>();

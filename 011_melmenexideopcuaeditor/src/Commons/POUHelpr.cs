@@ -70,7 +70,9 @@ namespace melmenex.ide.opcuaeditor.Commons
         public static void AddProperty(int nProj, Guid gdObj, IObjectProperty p)
         {
             IObjectManager om = APEnvironment.ObjectMgr;
-            om.GetObjectToModify(nProj, gdObj);
+            IMetaObject mo = om.GetObjectToModify(nProj, gdObj);
+            mo.AddProperty(p);
+            om.SetObject(mo, true, null);
         }
 
         public static Guid AddObjToFolder(int nProj, string stName, Guid gdFolder, IObject o, bool bInPOUPool, bool bEditable)
