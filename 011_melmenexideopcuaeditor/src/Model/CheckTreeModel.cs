@@ -107,7 +107,7 @@ namespace melmenex.ide.opcuaeditor.Model
                                 (x, val) => { x.nodeChecked = val; },
                                 nodeChecked, 
                                 x => x.NotifyPropertyChanged("NodeChecked"),
-                                x => x.NotifyPropertyChanged("sender"));
+                                x => x.RaiseCheckedChanged(sender));
         }
 
 
