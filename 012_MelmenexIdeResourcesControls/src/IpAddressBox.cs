@@ -35,6 +35,8 @@ namespace Melmenex.Ide.Resources.Controls
 		{
 			base.OnApplyTemplate();
 
+			string[] sections = (IPAddress ?? string.Empty).Split('.');
+
 			// Part initialization
 			for (int i = 0; i < 4; i++)
 			{
@@ -43,6 +45,11 @@ namespace Melmenex.Ide.Resources.Controls
 				if (_boxes[i] == null)
 					continue;
 
+				// Initialize once from the current value, before the handlers are attached
+				_boxes[i].Text = sections.Length > i && byte.TryParse(sections[i], out _) ?
+					sections[i] :
+					string.Empty;
+
 				// Copies the loop variable so each handler keeps its own box number. The lambdas
 				// all share one 'i', which ends at 4.
 				int index = i;
@@ -50,9 +57,6 @@ namespace Melmenex.Ide.Resources.Controls
 				_boxes[i].TextChanged += (s, e) => HandleTextChanged(index);
 				_boxes[i].PreviewKeyDown += (s, e) => HandleKeyDown(index, e);
 			}
-
-			// Initialize once
-			UpdateIPAddress();
 		}
 
 		private static void OnIPAddressChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
