@@ -37,7 +37,7 @@ namespace Melmenex.Ide.TargetManager {
             // directories.
             CreateDirectory(remoteFoldPath);
 
-            using (var file = new System.IO.FileStream (localFilePath, System.IO.FileMode.Open)) {
+            using (var file = new System.IO.FileStream (localFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)) {
                 // The file keeps its local name under the remote folder, joined with "/". For
                 // example "C:\a\b.bin" into "/x/y" becomes "/x/y/b.bin".
                 _proxy.UploadFile (input: file, path: remoteFoldPath + "/" + System.IO.Path.GetFileName (localFilePath), downloadCallback);
