@@ -101,9 +101,13 @@ namespace melmenex.acpsharp.acp
         /// </summary>
         public void UnInit()
         {
-            // The handle is not reset after destroy, so IsInit stays true after UnInit.
+            // The handle is reset after destroy, so a second UnInit destroys nothing and IsInit is
+            // false.
             if (_handler != IntPtr.Zero)
+            {
                 libacpcmp_destory(_handler);
+                _handler = IntPtr.Zero;
+            }
 
             // finit always runs, even when no handle was registered.
             libacpcmp_finit();

@@ -70,6 +70,7 @@ namespace melmenex.acpsharp.acp
             if (_handler != IntPtr.Zero)
             {
                 ACPNativeMethods.libacp_releaseInstance(_handler);
+                _handler = IntPtr.Zero;
             }
         }
         /// <summary>
