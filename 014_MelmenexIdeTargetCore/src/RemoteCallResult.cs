@@ -1,12 +1,10 @@
 namespace Melmenex.Ide.TargetCore
 {
     /// <summary>
-    /// Holds either an error text or a response; the shown code does not enforce that only one is
-    /// set.
+    /// 无响应数据的远程调用结果，Error为null表示成功
     /// </summary>
-    public class RemoteCallResult<TResponse>
+    public class RemoteCallResult
     {
         public string Error { get; set; }
-        public TResponse Response { get; set; }
     }
 }
