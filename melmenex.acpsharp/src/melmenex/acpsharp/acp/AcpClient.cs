@@ -90,7 +90,7 @@ namespace melmenex.acpsharp.acp
         {
             // The device address is rebuilt on every transfer from the current DeviceID before the
             // native call uses it.
-            ACPNativeMethods.libacp_makeAcpDeviceAddr(DeviceID, 200, ref _acpDeviceAddr);
+            ACPNativeMethods.libacp_makeAcpDeviceAddr(DeviceID, Ports.TransferPort, ref _acpDeviceAddr);
 
             taskId = 0;
             lock (_lockObj)
@@ -300,7 +300,7 @@ namespace melmenex.acpsharp.acp
             var readWriteRequest = new acp_idl.readwrite.ReadWriteRequest();
             readWriteRequest.IdGroup = 0;
             readWriteRequest.Data = varAccessReqList.ToByteString();
-            var retCode = ReadWrite((ushort)600, readWriteRequest, out acp_idl.readwrite.ReadWriteResponse readWriteResponse, 0, 0);
+            var retCode = ReadWrite(Ports.ReqPort, readWriteRequest, out acp_idl.readwrite.ReadWriteResponse readWriteResponse, 0, 0);
             if (retCode == ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS && readWriteResponse != null)
             {
                 // The response data is protobuf-encoded VarAccessRespList; on failure the out list
@@ -399,7 +399,7 @@ namespace melmenex.acpsharp.acp
             acp_idl.readwrite.ReadWriteRequest readWriteRequest = new acp_idl.readwrite.ReadWriteRequest();
             readWriteRequest.IdGroup = 1;
             readWriteRequest.Data = varQueryReq.ToByteString();//经变量查询id，并转为proto对象
-            var retCode = ReadWrite((ushort)600, readWriteRequest, out acp_idl.readwrite.ReadWriteResponse readWriteResponse, 0, 0);
+            var retCode = ReadWrite(Ports.ReqPort, readWriteRequest, out acp_idl.readwrite.ReadWriteResponse readWriteResponse, 0, 0);
             if (retCode == ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS && readWriteResponse != null)
             {
                 response.MergeFrom(readWriteResponse.Data);//浏览结果都保存在VarQueryResp对象的VarInfo列表中

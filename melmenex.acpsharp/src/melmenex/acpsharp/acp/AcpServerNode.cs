@@ -170,7 +170,7 @@ namespace melmenex.acpsharp.acp
 
                 // Only ReadWriteReq.IdGroup, Offset and Data are published; other fields of the
                 // request are not sent.
-                var ret = ACPNativeMethods.libacpcmp_publish(this._handler, (uint)request.ReadWriteReq.IdGroup, (uint)request.ReadWriteReq.Offset, szTopic, pBuf, (uint)len);
+                var ret = ACPNativeMethods.libacpcmp_publish(this._handler, request.ReadWriteReq.IdGroup, request.ReadWriteReq.Offset, szTopic, pBuf, (uint)len);
 
                 if (ret != 0)
                 {

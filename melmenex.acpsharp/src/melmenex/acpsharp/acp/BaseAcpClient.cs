@@ -95,7 +95,7 @@ namespace melmenex.acpsharp.acp
             };
             if (ReadWrite(100, readWriteRequest, out var response) == AcpErrorCode.ACP_ERR_SUCCESS)
             {
-                if ((byte?)response?.Data?.FirstOrDefault() == 1)
+                if (response?.Data?.FirstOrDefault() == 1)
                 {
                     return ConnState.SuccessfulConnection;
                 }
@@ -141,7 +141,7 @@ namespace melmenex.acpsharp.acp
         {
             // A timeout of 0 means use the default set in the constructor; for example 0 falls
             // back to 500 ms.
-            var ret = AcpCall(port, (uint)readWriteRequest.IdGroup, readWriteRequest.Offset, readWriteRequest.Data.ToByteArray(), out var data,Send_Timeout_ms==0? this._send_Timeout_ms : Send_Timeout_ms, Rev_Timeout_ms == 0 ? this._rev_Timeout_ms : Rev_Timeout_ms);
+            var ret = AcpCall(port, readWriteRequest.IdGroup, readWriteRequest.Offset, readWriteRequest.Data.ToByteArray(), out var data,Send_Timeout_ms==0? this._send_Timeout_ms : Send_Timeout_ms, Rev_Timeout_ms == 0 ? this._rev_Timeout_ms : Rev_Timeout_ms);
             readWriteResponse = new ReadWriteResponse()
             {
                 Result = Errors.AcpErrOk,

@@ -58,7 +58,7 @@ namespace melmenex.acpsharp.plcopen
             {
                 if (strLength <= 0)
                 {
-                    _strlength = 80;
+                    _strlength = STRING.DefaultLength;
                 }
             }
             else if (ElementType == typeof(WSTRING))

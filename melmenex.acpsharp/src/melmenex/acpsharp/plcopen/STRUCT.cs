@@ -20,7 +20,7 @@ namespace melmenex.acpsharp.plcopen
             {
                 if (fieldInfo.GetValue(this) ==null)
                 {
-                    fieldInfo.SetValue(this, StructAlignmentExpand.CreateInstance(fieldInfo.FieldType, 80));
+                    fieldInfo.SetValue(this, StructAlignmentExpand.CreateInstance(fieldInfo.FieldType, STRING.DefaultLength));
                 }
             }
         }

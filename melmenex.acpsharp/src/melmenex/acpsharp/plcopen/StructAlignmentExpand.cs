@@ -234,7 +234,7 @@ internal static class StructAlignmentExpand
     /// strLength is used only by STRING and WSTRING. Other unmapped types go through Activator and
     /// need a parameterless constructor.
     /// </summary>
-    public static object CreateInstance(this Type type, int strLength = 80)
+    public static object CreateInstance(this Type type, int strLength = STRING.DefaultLength)
     {
         if (_factoryMap.TryGetValue(type, out var factory))
             return factory(strLength);

@@ -349,10 +349,10 @@ namespace melmenex.acpsharp.acp.native
 
         public static AcpErrorCode libacp__registerRouterEvent_net(IntPtr handler, pfnRegisetrRouterEvent callback)
         {
-            // Port 601 is fixed here and has to match the port used in the unregister method
+            // Ports.SubPort (601) is fixed here and has to match the port used in the unregister method
             // below. The callback is handed to native code, so the caller must keep that delegate
             // referenced until it is unregistered.
-            if (libacp__registerRouterEvent(handler, 601, callback, IntPtr.Zero) == 0)
+            if (libacp__registerRouterEvent(handler, Ports.SubPort, callback, IntPtr.Zero) == 0)
                 return AcpErrorCode.ACP_ERR_SUCCESS;
             else
                 return getError_Win();
@@ -360,7 +360,7 @@ namespace melmenex.acpsharp.acp.native
 
         public static AcpErrorCode libacp__unregisterRouterEvent_net(IntPtr handler)
         {
-            if (libacp__unregisterRouterEvent(handler, 601) == 0)
+            if (libacp__unregisterRouterEvent(handler, Ports.SubPort) == 0)
                 return AcpErrorCode.ACP_ERR_SUCCESS;
             else
                 return getError_Win();
