@@ -22,7 +22,7 @@ namespace Melmenex.Ide.TargetCore
         /// </summary>
         /// <param name="localFilePath">本地文件路径</param>
         /// <param name="remoteFoldPath">目标机折叠文件夹路径，必须是绝对路径</param>
-        void UploadFile(string localFilePath, string remoteFoldPath, Action<ulong> downloadCallback = null);
+        void UploadFile(string localFilePath, string remoteFoldPath, Action<ulong> uploadCallback = null);
 
         /// <summary>
         /// 与目标机断开连接

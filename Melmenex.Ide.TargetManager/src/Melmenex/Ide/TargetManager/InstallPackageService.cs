@@ -26,24 +26,22 @@ namespace Melmenex.Ide.TargetManager
             // through.
             var uuid = Guid.NewGuid();
             var result = await _remoteCallProvider.CallAsync<Protos.OS.Device.installReq, Protos.OS.Device.installResp>(deviceIp, Port, Convert.ToUInt32(Protos.IdGroups.FunctionCollention.Device), Convert.ToUInt32(Protos.Offset.DeviceOffset.InstallReq), new Protos.OS.Device.installReq { Uuid = uuid.ToString(), DebName = fileName, Path = destPath }, 1000, 5000);
-            var ret = new RemoteCallResult<T>()
+            return new RemoteCallResult<T>()
             {
                 Error = result.Error,
                 Response = result.Response == null || !string.Equals(result.Response.Uuid, uuid.ToString(), StringComparison.OrdinalIgnoreCase) ? default : (T)(object)result.Response.Uuid
             };
-            return ret;
         }
 
         public async Task<RemoteCallResult<T>> RestartAsync<T>(string deviceIp)
         {
             var uuid = Guid.NewGuid();
             var result = await _remoteCallProvider.CallAsync<Protos.OS.Device.restartReq, Protos.OS.Device.restartResp>(deviceIp, Port, Convert.ToUInt32(Protos.IdGroups.FunctionCollention.Device), Convert.ToUInt32(Protos.Offset.DeviceOffset.RestartReq), new Protos.OS.Device.restartReq { Uuid = uuid.ToString() }, 2000, 5000);
-            var ret = new RemoteCallResult<T>()
+            return new RemoteCallResult<T>()
             {
                 Error = result.Error,
                 Response = result.Response == null || !string.Equals(result.Response.Uuid, uuid.ToString(), StringComparison.OrdinalIgnoreCase) ? default : (T)(object)result.Response.Uuid
             };
-            return ret;
         }
 
         /// <summary>

@@ -144,8 +144,7 @@ namespace Melmenex.Ide.TargetManager {
         }
         public RemoteCallResult<bool> Call (string deviceIp,ConnectionType connectionType, UInt16 port, UInt32 idGroup, UInt32 offset, int sendTimeout = 1000, int receiveTimeout = 1000)
         {
-            // The offset is already a UInt32, so the conversion leaves the value unchanged.
-            var ret = GetAcpClient(deviceIp, connectionType).AcpCall(port, idGroup, Convert.ToUInt32(offset), new byte[0], out var response, sendTimeout, receiveTimeout);
+            var ret = GetAcpClient(deviceIp, connectionType).AcpCall(port, idGroup, offset, new byte[0], out var response, sendTimeout, receiveTimeout);
             string error= null;
             bool rsp = false;
             if (ret != ACPNativeMethods.AcpErrorCode.ACP_ERR_SUCCESS)

@@ -27,7 +27,7 @@ namespace Melmenex.Ide.TargetManager {
             }
             _proxy.Connect();
         }
-        public void UploadFile (string localFilePath, string remoteFoldPath, Action<ulong> downloadCallback = null)
+        public void UploadFile (string localFilePath, string remoteFoldPath, Action<ulong> uploadCallback = null)
         {
             if(_proxy == null)
             {
@@ -40,7 +40,7 @@ namespace Melmenex.Ide.TargetManager {
             using (var file = new System.IO.FileStream (localFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)) {
                 // The file keeps its local name under the remote folder, joined with "/". For
                 // example "C:\a\b.bin" into "/x/y" becomes "/x/y/b.bin".
-                _proxy.UploadFile (input: file, path: remoteFoldPath + "/" + System.IO.Path.GetFileName (localFilePath), downloadCallback);
+                _proxy.UploadFile (input: file, path: remoteFoldPath + "/" + System.IO.Path.GetFileName (localFilePath), uploadCallback);
             }
         }
         public void DownloadFile (string path, System.IO.Stream output, Action<ulong> downloadCallback = null)
