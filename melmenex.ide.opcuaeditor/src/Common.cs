@@ -175,11 +175,11 @@ namespace melmenex.ide.opcuaeditor
             {
                 int primaryProject = SystemInstances.Engine.Projects.PrimaryProject.Handle;
                 var objectFactory = ComponentManager.Singleton.CreateInstance<IObjectFactory>(new Guid("{84D12AA5-3225-473b-9DF6-18AF40889BDF}"));
-                var factory = (objectFactory.Create(new string[] { "33801", "1002 0010", "1.0.0.0" })) as IDeviceObject;
+                var deviceObject = (objectFactory.Create(new string[] { "33801", "1002 0010", "1.0.0.0" })) as IDeviceObject;
                 IObjectManager objectManager = ComponentManager.Singleton.InstanceFactory.GetSystemInstance<IObjectManager>();
                 IEngine engine = ComponentManager.Singleton.InstanceFactory.GetSystemInstance<IEngine>();
-                Guid deviceId = engine.Projects.PrimaryProject.ActiveApplication;
-                IMetaObjectStub objstub = objectManager.GetMetaObjectStub(primaryProject, deviceId);
+                Guid applicationGuid = engine.Projects.PrimaryProject.ActiveApplication;
+                IMetaObjectStub objstub = objectManager.GetMetaObjectStub(primaryProject, applicationGuid);
                 Guid parentId = Guid.Empty;
                 // Walks up to the root object. If the active application has no parent, parentId
                 // stays Guid.Empty.
@@ -188,7 +188,7 @@ namespace melmenex.ide.opcuaeditor
                     objstub = objectManager.GetMetaObjectStub(primaryProject, objstub.ParentObjectGuid);
                     parentId = objstub.ObjectGuid;
                 }
-                SystemInstances.ObjectMgr.AddObject(primaryProject, parentId, Guid.NewGuid(), factory, ObjName + "(Data)", -1);
+                SystemInstances.ObjectMgr.AddObject(primaryProject, parentId, Guid.NewGuid(), deviceObject, ObjName + "(Data)", -1);
             }
             catch (Exception ex)
             {
@@ -208,23 +208,23 @@ namespace melmenex.ide.opcuaeditor
         internal static void AddParameter(List<NodeModel> nodeModels, bool IsMapping, DispatcherObject opcUaSettingView)
         {
             IMetaObject meta = null;
-            var guids = new Guid();
+            var dataDeviceGuid = new Guid();
             try
             {
                 IEngine engine = ComponentManager.Singleton.InstanceFactory.GetSystemInstance<IEngine>();
                 var objectManager = ComponentManager.Singleton.InstanceFactory.GetSystemInstance<IObjectManager>();
                 var primaryProject = SystemInstances.Engine.Projects.PrimaryProject.Handle;
                 // No break here, so if several objects share the name, the last one found is used.
-                // If none match, guids stays empty and GetObjectToModify gets Guid.Empty.
+                // If none match, dataDeviceGuid stays empty and GetObjectToModify gets Guid.Empty.
                 foreach (Guid t in objectManager.GetAllObjects(primaryProject))
                 {
                     IMetaObjectStub objstub = objectManager.GetMetaObjectStub(primaryProject, t);
                     if (objstub.Name == ObjName + "(Data)")
                     {
-                        guids = objstub.ObjectGuid;
+                        dataDeviceGuid = objstub.ObjectGuid;
                     }
                 }
-                meta = APEnvironment.ObjectMgr.GetObjectToModify(primaryProject, guids);
+                meta = APEnvironment.ObjectMgr.GetObjectToModify(primaryProject, dataDeviceGuid);
 
                 if (meta == null || !(meta.Object is IDeviceObject))
                 {
@@ -260,14 +260,14 @@ namespace melmenex.ide.opcuaeditor
                                 if (ndc.readWriteType == ReadWriteType.ReadVar)
                                 {
                                     //首先添加读取NodeId
-                                    var Parameternepeld = "'" + ndc.NodeIDName + "'";
+                                    var quotedNodeId = "'" + ndc.NodeIDName + "'";
                                     var Parameternametempd = stringTable.CreateStringRef("", "", ndc.NodeName);
                                     var ParameterNodeIDtempd = stringTable.CreateStringRef("", "", ndc.NodeIDName);
                                     var parameterReadNodeId = (iparameterSetstatus as IParameterSet2).AddParameter(NodeIdReadstart, Parameternametempd, ParameterNodeIDtempd, AccessRight.ReadWrite, AccessRight.ReadWrite, _3S.CoDeSys.DeviceObject.ChannelType.None, "std:STRING(255)", subsectionstatus) as IParameter22;
                                     if (parameterReadNodeId != null)
                                     {
                                         (parameterReadNodeId as IParameter4).SetDownload(true);
-                                        ((IDataElement)parameterReadNodeId).Value = Parameternepeld;
+                                        ((IDataElement)parameterReadNodeId).Value = quotedNodeId;
                                         (parameterReadNodeId as IParameter21).BidirectionalOutput = true;
                                     }
                                     var Parameternametemp = stringTable.CreateStringRef("", "", ndc.NodeName);
@@ -294,14 +294,14 @@ namespace melmenex.ide.opcuaeditor
                                 if (ndc.readWriteType == ReadWriteType.WriteVar)
                                 {
                                     //增加写入write_NodeId
-                                    var Parameternepeld = "'" + ndc.NodeIDName + "'";
+                                    var quotedNodeId = "'" + ndc.NodeIDName + "'";
                                     var Parameternametempd = stringTable.CreateStringRef("", "", ndc.NodeName);
                                     var ParameterNodeIDtempd = stringTable.CreateStringRef("", "", ndc.NodeIDName);
                                     var parameterNodeId = (iparameterSetstatus as IParameterSet2).AddParameter(NodeIdWritestart, Parameternametempd, ParameterNodeIDtempd, AccessRight.ReadWrite, AccessRight.ReadWrite, _3S.CoDeSys.DeviceObject.ChannelType.None, "std:STRING(255)", subsectionstatus) as IParameter22;
                                     if (parameterNodeId != null)
                                     {
                                         (parameterNodeId as IParameter4).SetDownload(true);
-                                        ((IDataElement)parameterNodeId).Value = Parameternepeld;
+                                        ((IDataElement)parameterNodeId).Value = quotedNodeId;
                                         (parameterNodeId as IParameter21).BidirectionalOutput = true;
                                     }
                                     var Parameternametemp = stringTable.CreateStringRef("", "", ndc.NodeName);
@@ -362,11 +362,11 @@ namespace melmenex.ide.opcuaeditor
                             }
                             var ParameterNumberRead = stringTable.CreateStringRef("", "", "NodeNumber");
                             var ParameterNumberWritetemp = stringTable.CreateStringRef("", "", "Node的个数");
-                            var ParameterStateNumber = (iparameterSetstatus as IParameterSet2).AddParameter(3000001, ParameterNumberRead, ParameterNumberWritetemp, AccessRight.ReadWrite, AccessRight.ReadWrite, _3S.CoDeSys.DeviceObject.ChannelType.None, "std:DWORD", subsectionstatus) as IParameter22;
-                            if (ParameterStateNumber != null)
+                            var ParameterReadNumber = (iparameterSetstatus as IParameterSet2).AddParameter(3000001, ParameterNumberRead, ParameterNumberWritetemp, AccessRight.ReadWrite, AccessRight.ReadWrite, _3S.CoDeSys.DeviceObject.ChannelType.None, "std:DWORD", subsectionstatus) as IParameter22;
+                            if (ParameterReadNumber != null)
                             {
-                                (ParameterStateNumber as IParameter4).SetDownload(true);
-                                (ParameterStateNumber as IDataElement).Value = (NodeReadstart - 2000000).ToString();
+                                (ParameterReadNumber as IParameter4).SetDownload(true);
+                                (ParameterReadNumber as IDataElement).Value = (NodeReadstart - 2000000).ToString();
                             }
                             var ParameterNumberS1 = stringTable.CreateStringRef("", "", "State");
                             var ParameterNumberWritetemp1 = stringTable.CreateStringRef("", "", "设备的连接状态");
@@ -468,10 +468,10 @@ namespace melmenex.ide.opcuaeditor
             try
             {
                 IProject pj = SystemInstances.Engine.Projects.PrimaryProject;
-                var count = SystemInstances.ObjectMgr.GetAllObjects(pj.Handle);
+                var objectGuids = SystemInstances.ObjectMgr.GetAllObjects(pj.Handle);
                 int primaryProject = SystemInstances.Engine.Projects.PrimaryProject.Handle;
 
-                foreach (var t in count)
+                foreach (var t in objectGuids)
                 {
 
                     var objstub = SystemInstances.ObjectMgr.GetMetaObjectStub(pj.Handle, t);
@@ -500,9 +500,9 @@ namespace melmenex.ide.opcuaeditor
             try
             {
                 IProject pj = SystemInstances.Engine.Projects.PrimaryProject;
-                var count = SystemInstances.ObjectMgr.GetAllObjects(pj.Handle);
+                var objectGuids = SystemInstances.ObjectMgr.GetAllObjects(pj.Handle);
                 int primaryProject = SystemInstances.Engine.Projects.PrimaryProject.Handle;
-                foreach (var t in count)
+                foreach (var t in objectGuids)
                 {
                     var objstub = SystemInstances.ObjectMgr.GetMetaObjectStub(pj.Handle, t);
                     if (objstub.Name == ObjName + "_PRG")

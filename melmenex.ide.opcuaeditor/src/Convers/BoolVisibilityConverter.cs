@@ -11,8 +11,8 @@ namespace melmenex.ide.opcuaeditor.Convers
         {
             // Null and any non-bool value count as false, and false collapses the element, so it
             // takes no layout space.
-            bool b = (value is bool bLON) && bLON;
-            return b ? Visibility.Visible : Visibility.Collapsed;
+            bool isVisible = value is bool flag && flag;
+            return isVisible ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

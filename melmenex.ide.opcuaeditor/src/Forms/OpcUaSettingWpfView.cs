@@ -36,9 +36,9 @@ namespace melmenex.ide.opcuaeditor.Forms
         private Dictionary<object, Tuple<long, int>> _marks = new Dictionary<object, Tuple<long, int>>();
         private bool isGetPar = true;
         private bool isGetOnline = true;
-        Guid guid1;
+        Guid dataDeviceGuid;
         private IOnlineVarRef _watch;
-        string mosName;
+        string dataDeviceName;
 
         public OpcUaSettingWpfView()
         {
@@ -334,7 +334,7 @@ namespace melmenex.ide.opcuaeditor.Forms
 
         public void GetSelection(out long nPosition, out int nLength)
         {
-            nPosition = (long)0;
+            nPosition = 0;
             nLength = 0;
         }
 
@@ -364,18 +364,18 @@ namespace melmenex.ide.opcuaeditor.Forms
                     {
                         return null;
                     }
-                    // If several objects match, the last one found wins, because guid1 is
+                    // If several objects match, the last one found wins, because dataDeviceGuid is
                     // overwritten on each match.
                     if (metaObjectStub.Name == Common.ObjName + "(Data)")
                     {
-                        mosName = metaObjectStub.Name;
-                        guid1 = metaObjectStub.ObjectGuid;
+                        dataDeviceName = metaObjectStub.Name;
+                        dataDeviceGuid = metaObjectStub.ObjectGuid;
                     }
                 }
 
-                // When no object matched, guid1 still holds its default or a value from an earlier
-                // call.
-                IMetaObject Meta = APEnvironment.ObjectMgr.GetObjectToRead(handle, guid1);
+                // When no object matched, dataDeviceGuid still holds its default or a value from an
+                // earlier call.
+                IMetaObject Meta = APEnvironment.ObjectMgr.GetObjectToRead(handle, dataDeviceGuid);
                 if (Meta != null)
                 {
                     if (Meta.Object is IDeviceObject)

@@ -201,7 +201,7 @@ namespace melmenex.ide.opcuaeditor.Forms
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Button Button_Finish= new System.Windows.Forms.Button();
         private System.Windows.Forms.PictureBox pictureBox1;
-        private int i = 1;
+        private int chineseReplacementNumber = 1;
         private Opc.Ua.Client.Session m_session;
         private Opc.Ua.NodeId[] m_referenceTypeIds = new Opc.Ua.NodeId[] { Opc.Ua.ReferenceTypeIds.HierarchicalReferences };
         private Opc.Ua.BrowseDescriptionCollection nodesToBrowse = new Opc.Ua.BrowseDescriptionCollection();

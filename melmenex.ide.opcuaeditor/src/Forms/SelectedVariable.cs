@@ -26,9 +26,9 @@ namespace melmenex.ide.opcuaeditor.Forms
             FormClosed += MyForm_FormClosed;
             connectServer.Dock = DockStyle.Fill;
             panel_Var.Controls.Add(connectServer);
-            // i starts at 1, so after construction it is 2, and that is the digit in the "ZH"
-            // replacement for Chinese characters.
-            i++;
+            // chineseReplacementNumber starts at 1, so after construction it is 2, and that is the
+            // digit in the "ZH" replacement for Chinese characters.
+            chineseReplacementNumber++;
             // Button_Finish is created with the form but is only put into panel2 once the node
             // tree has loaded.
             Button_Finish.Click += Button_FinishClick;
@@ -396,7 +396,6 @@ namespace melmenex.ide.opcuaeditor.Forms
                             // exceptions propagate.
                             Opc.Ua.Node node = m_session.ReadNode(ExpandedNodeId.ToNodeId(reference.NodeId, m_session.NamespaceUris));
                             String nodename = node.DisplayName.Text;
-                            String displayName = nodename;
                             Browser.BrowseAccess access = BrowerNode.GetAccessLevel(node);//获取节点的可用性
 
                             string nssource = m_session.NamespaceUris.GetString(node.NodeId.NamespaceIndex);
@@ -425,13 +424,13 @@ namespace melmenex.ide.opcuaeditor.Forms
                                 nodeModel.NodeName = nodename;
                                 if (readWriteType == ReadWriteType.ReadVar)//读变量
                                 {
-                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(currentNode.FullPath, "ZH" + i.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_R";
+                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(currentNode.FullPath, "ZH" + chineseReplacementNumber.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_R";
                                 }
                                 else//写变量
                                 {
                                     // Same as the read name, but with a "T_W" suffix, so one node
                                     // can sit in both lists without its names colliding.
-                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(currentNode.FullPath, "ZH" + i.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_W";
+                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(currentNode.FullPath, "ZH" + chineseReplacementNumber.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_W";
                                 }
                                 nodeModel.NodeType = dataTypeName;
                                 nodeModel.readWriteType = readWriteType;
@@ -463,7 +462,7 @@ namespace melmenex.ide.opcuaeditor.Forms
                                 {
                                     this.BeginInvoke(new Action(() =>
                                     {
-                                        loadlal.Text = "请稍等，正在生成映射变量(" + displayName + ")";
+                                        loadlal.Text = "请稍等，正在生成映射变量(" + nodename + ")";
                                     }));
                                     numAttributesToRead = 0;
                                 }

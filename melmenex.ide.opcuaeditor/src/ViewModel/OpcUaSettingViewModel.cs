@@ -33,7 +33,7 @@ namespace melmenex.ide.opcuaeditor.ViewModel
         /// This value is used as the number in the "ZH" replacement for CJK characters in IEC
         /// names.
         /// </summary>
-        int i = 1;
+        int chineseReplacementNumber = 1;
 
         /// <summary>
         /// Only hierarchical references are followed, so the tree shows the containment structure
@@ -623,26 +623,25 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                             {
                                 nodeModel = new NodeModel();
                                 nodeModel.NodeIDName = node1.NodeId.ToString();  //节点ID名
-                                var d2 = m_session.ReadNode((NodeId)reference.NodeId.ToString());
-                                var NA = d2 as Opc.Ua.VariableNode;
-                                nodeModel.AccessLevelType = (AccessLevelType)NA.AccessLevel;
+                                var variableNode = m_session.ReadNode((NodeId)reference.NodeId.ToString()) as Opc.Ua.VariableNode;
+                                nodeModel.AccessLevelType = (AccessLevelType)variableNode.AccessLevel;
                                 nodeModel.NodeName = NodeName;        //节点名  
                                 if (readWriteType == ReadWriteType.ReadVar)
                                 {
                                     // The IEC name is built from the tree path. Each CJK character
-                                    // first becomes "ZH" plus the field i, then characters other
+                                    // first becomes "ZH" plus chineseReplacementNumber, then characters other
                                     // than ASCII letters, digits and whitespace become '_', spaces
                                     // are dropped and runs of '_' shrink to one. Example:
                                     // "Objects/My Dev..Temp" gives "Objects_MyDev_Temp", and then
                                     // "Objects_MyDev_TempT_R".
-                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(node.FullPath, "ZH" + i.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_R";
+                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(node.FullPath, "ZH" + chineseReplacementNumber.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_R";
                                 }
                                 else
                                 {
                                     // The "T_W" suffix keeps a node picked as a write variable
                                     // from clashing by name with the same node picked as a read
                                     // variable.
-                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(node.FullPath, "ZH" + i.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_W";
+                                    nodeModel.IECName = RemoveConsecutiveDuplicates(Regex.Replace(ReplaceChinese(node.FullPath, "ZH" + chineseReplacementNumber.ToString()), @"[^a-zA-Z0-9\s]", "_").Replace(" ", "")) + "T_W";
                                 }
                                 nodeModel.NodeType = TextType;        //节点类型
                                 nodeModel.readWriteType = readWriteType;
@@ -804,8 +803,8 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                 {
                     //删除所有符合要求的对象
                     Common.nodeModels.RemoveAll(v => v.IECName == SelectWriteVariableList[j].ToString());
-                    string a = SelectWriteVariableList[j];
-                    WriteVariableList.Remove(a);
+                    string removeItem = SelectWriteVariableList[j];
+                    WriteVariableList.Remove(removeItem);
                 }
             }
         }
