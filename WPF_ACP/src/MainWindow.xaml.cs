@@ -28,13 +28,13 @@ public partial class MainWindow : Window
     private STRING STRING1 = new STRING();
     private ARRAY<INT> intARRAY1 = new ARRAY<INT>(5);
     private PLCStruct Struct1= new PLCStruct();
-    private string errorUnmarshal;
+    private string innerError;
 
     private int req = 0;
 
     private long _Subid = 0;
     private bool isReg = true;
-    private string[] strings = new string[6];
+    private string[] subscribedVarNames = new string[6];
     private BOOL Subbool = new BOOL();
     private INT Subint = new INT();
     private REAL SubReal = new REAL();
@@ -64,12 +64,12 @@ public partial class MainWindow : Window
 
     private void btnread_Click(object sender, RoutedEventArgs e)
     {
-        ACPNativeMethods.AcpErrorCode readResult = _acpClient.ReadVar(ReadVar1, bool1, out errorUnmarshal);
-        readResult = _acpClient.ReadVar(ReadVar2, INT1, out errorUnmarshal);
-        readResult = _acpClient.ReadVar(ReadVar3, REAL1, out errorUnmarshal);
-        readResult = _acpClient.ReadVar(ReadVar4, STRING1, out errorUnmarshal);
-        readResult = _acpClient.ReadVar(ReadVar5, intARRAY1, out errorUnmarshal);
-        readResult = _acpClient.ReadVar(ReadVar6, Struct1, out errorUnmarshal);
+        ACPNativeMethods.AcpErrorCode readResult = _acpClient.ReadVar(ReadVar1, bool1, out innerError);
+        readResult = _acpClient.ReadVar(ReadVar2, INT1, out innerError);
+        readResult = _acpClient.ReadVar(ReadVar3, REAL1, out innerError);
+        readResult = _acpClient.ReadVar(ReadVar4, STRING1, out innerError);
+        readResult = _acpClient.ReadVar(ReadVar5, intARRAY1, out innerError);
+        readResult = _acpClient.ReadVar(ReadVar6, Struct1, out innerError);
 
         Var1.Text = bool1.ToString();
         Var2.Text = INT1.ToString();
@@ -134,59 +134,59 @@ public partial class MainWindow : Window
             isReg = false;
         }
         // 变量名
-        strings[0] = "Application.GVL.Var11";
-        strings[1] = "Application.GVL.Var12";
-        strings[2] = "Application.GVL.Var13";
-        strings[3] = "Application.GVL.Var14";
-        strings[4] = "Application.GVL.Var15";
-        strings[5] = "Application.GVL.Var16";
+        subscribedVarNames[0] = "Application.GVL.Var11";
+        subscribedVarNames[1] = "Application.GVL.Var12";
+        subscribedVarNames[2] = "Application.GVL.Var13";
+        subscribedVarNames[3] = "Application.GVL.Var14";
+        subscribedVarNames[4] = "Application.GVL.Var15";
+        subscribedVarNames[5] = "Application.GVL.Var16";
 
-        ACPNativeMethods.AcpErrorCode acpSubResult = _acpClient.AddBatchSubVar(strings, req, 15);
+        ACPNativeMethods.AcpErrorCode acpSubResult = _acpClient.AddBatchSubVar(subscribedVarNames, req, 15);
     }
     /// <summary>
-    /// A notice whose name matches none of the six names in strings is ignored. The names are
-    /// filled in by btnSub_Click.
+    /// A notice whose name matches none of the six names in subscribedVarNames is ignored. The
+    /// names are filled in by btnSub_Click.
     /// </summary>
-    private void SubCallBack(  VariableSubscriptionResult dates)
+    private void SubCallBack(  VariableSubscriptionResult result)
     {
         // Unsubscribe uses the id from the latest notice. Until a notice arrives it stays 0.
-        _Subid = dates.SubId;
-        foreach (var date in dates.Variables)
+        _Subid = result.SubId;
+        foreach (var variable in result.Variables)
         {
-            if (date.VarName==strings[0])
+            if (variable.VarName==subscribedVarNames[0])
             {
-                Subbool.Unmarshal(date.VarBuffer);
+                Subbool.Unmarshal(variable.VarBuffer);
                 // Text boxes are set through the dispatcher so the update runs on the UI thread
                 // whichever thread raises the callback. When Application.Current is null, the
                 // update is skipped.
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar1.Text=Subbool.ToString() );
 
             }
-            if (date.VarName == strings[1])
+            if (variable.VarName == subscribedVarNames[1])
             {
-                Subint.Unmarshal(date.VarBuffer);
+                Subint.Unmarshal(variable.VarBuffer);
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar2.Text=Subint.ToString() );
 
             }
-            if (date.VarName == strings[2])
+            if (variable.VarName == subscribedVarNames[2])
             {
-                SubReal.Unmarshal(date.VarBuffer);
+                SubReal.Unmarshal(variable.VarBuffer);
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar3.Text=SubReal.ToString() );
             }
-             if (date.VarName == strings[3])
+             if (variable.VarName == subscribedVarNames[3])
             {
-                Substring.Unmarshal(date.VarBuffer);
+                Substring.Unmarshal(variable.VarBuffer);
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar4.Text=Substring.ToString() );
             }
-            if (date.VarName == strings[4])
+            if (variable.VarName == subscribedVarNames[4])
             {
-                SubbyteArray.Unmarshal(date.VarBuffer);
+                SubbyteArray.Unmarshal(variable.VarBuffer);
                 // SubbyteArray holds 10 elements, so index 3 is in range.
                 Application.Current?.Dispatcher.InvokeAsync(()=> SubVar5.Text=SubbyteArray[3].ToString() );
             }
-            if (date.VarName == strings[5])
+            if (variable.VarName == subscribedVarNames[5])
             {
-                Substruct.Unmarshal(date.VarBuffer);
+                Substruct.Unmarshal(variable.VarBuffer);
                 // Each lambda reads the shared field when it runs, so it shows the value
                 // unmarshalled last.
                 Application.Current?.Dispatcher.InvokeAsync(() =>
@@ -218,7 +218,7 @@ public partial class MainWindow : Window
             // and that default is written. The same rule holds in each branch below.
             bool.TryParse(Var1.Text, out parsebool);
             bool1.Value = parsebool;
-            ACPNativeMethods.AcpErrorCode writeResult1 = _acpClient.WriteVar(ReadVar1, bool1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode writeResult1 = _acpClient.WriteVar(ReadVar1, bool1, out innerError);
         }
         else if (textbox.Name=="Var2")
         {
@@ -227,51 +227,51 @@ public partial class MainWindow : Window
             short parseInt;
             short.TryParse(Var2.Text, out parseInt);
             INT1.Value = parseInt;
-            ACPNativeMethods.AcpErrorCode writeResult2 = _acpClient.WriteVar(ReadVar2, INT1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode writeResult2 = _acpClient.WriteVar(ReadVar2, INT1, out innerError);
         }
         else if (textbox.Name=="Var3")
         {
             float parseFloat;
             float.TryParse(Var3.Text, out parseFloat);
             REAL1.Value = parseFloat;
-            ACPNativeMethods.AcpErrorCode writeResult3 = _acpClient.WriteVar(ReadVar3, REAL1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode writeResult3 = _acpClient.WriteVar(ReadVar3, REAL1, out innerError);
         }
         else if (textbox.Name=="Var4")
         {
             STRING1.Value = Var4.Text.Replace("\0","");
-            ACPNativeMethods.AcpErrorCode writeResult4 = _acpClient.WriteVar(ReadVar4, STRING1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode writeResult4 = _acpClient.WriteVar(ReadVar4, STRING1, out innerError);
         }
         else if (textbox.Name=="Var5")
         {
             // The whole array is read back first, so writing it changes only element 2 and the
             // other elements keep the controller's current values.
-            ACPNativeMethods.AcpErrorCode readResult4 = _acpClient.ReadVar(ReadVar5, intARRAY1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode readResult4 = _acpClient.ReadVar(ReadVar5, intARRAY1, out innerError);
 
             short parseInt;
             short.TryParse(Var5.Text, out parseInt);
             intARRAY1[2].Value =  parseInt;
-            ACPNativeMethods.AcpErrorCode writeResult5 = _acpClient.WriteVar(ReadVar5, intARRAY1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode writeResult5 = _acpClient.WriteVar(ReadVar5, intARRAY1, out innerError);
         }
         else if (textbox.Name=="Var6")
         {
             // Var6 and Var7 share Struct1, so a fresh read comes before changing one member, and
             // the member not typed in keeps the controller's current value.
-            ACPNativeMethods.AcpErrorCode readResult6 = _acpClient.ReadVar(ReadVar6, Struct1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode readResult6 = _acpClient.ReadVar(ReadVar6, Struct1, out innerError);
 
             uint parseInt;
             uint.TryParse(Var6.Text, out parseInt);
             Struct1.child1.Value =  parseInt;
-            ACPNativeMethods.AcpErrorCode writeResult6 = _acpClient.WriteVar(ReadVar6, Struct1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode writeResult6 = _acpClient.WriteVar(ReadVar6, Struct1, out innerError);
         }
         else if (textbox.Name=="Var7")
         {
             // Same read-before-write as Var6, so child1 keeps its value while child2 changes.
-            ACPNativeMethods.AcpErrorCode readResult7 = _acpClient.ReadVar(ReadVar6, Struct1, out errorUnmarshal);
+            ACPNativeMethods.AcpErrorCode readResult7 = _acpClient.ReadVar(ReadVar6, Struct1, out innerError);
 
-            TimeSpan parseInt;
-            TimeSpan.TryParse(Var7.Text, out parseInt);
-            Struct1.child2.Value =  parseInt;
-            ACPNativeMethods.AcpErrorCode writeResult7 = _acpClient.WriteVar(ReadVar6, Struct1, out errorUnmarshal);
+            TimeSpan parsedTime;
+            TimeSpan.TryParse(Var7.Text, out parsedTime);
+            Struct1.child2.Value =  parsedTime;
+            ACPNativeMethods.AcpErrorCode writeResult7 = _acpClient.WriteVar(ReadVar6, Struct1, out innerError);
         }
 
     }
