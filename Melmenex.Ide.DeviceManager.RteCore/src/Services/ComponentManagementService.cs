@@ -1,5 +1,7 @@
 using Melmenex.Ide.DeviceManager.RteCore.Models;
 using Melmenex.Ide.TargetCore;
+using Protos.IdGroups;
+using Protos.Offset;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,7 +54,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                 };
                 // The 2000 and 5000 arguments are the same in every one-shot call. Only status
                 // polling differs.
-                var result = await _remoteCallProvider.CallAsync<Pulgin.queryReq, Pulgin.queryResp>(deviceIp, Port, 210000, 20003, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.queryReq, Pulgin.queryResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20003, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
@@ -61,7 +63,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                 var resp = result.Response;
                 // ErrCode 1 is the only value accepted as success. Anything else is shown through
                 // GetErrorMessage and ends in null.
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -136,14 +138,14 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                     DebName = component.DebName,
                     Path = destpath,
                 };
-                var result = await _remoteCallProvider.CallAsync<Pulgin.installReq, Pulgin.installResp>(deviceIp, Port, 210000, 20001, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.installReq, Pulgin.installResp>(deviceIp, Port, (uint)FunctionCollention.Device, (uint)DeviceOffset.InstallReq, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
                     return null;
                 }
                 var resp = result.Response;
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -171,14 +173,14 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                     Uuid = uuid.ToString(),
                     DebName = componentName
                 };
-                var result = await _remoteCallProvider.CallAsync<Pulgin.uninstallReq, Pulgin.uninstallResp>(deviceIp, Port, 210000, 20002, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.uninstallReq, Pulgin.uninstallResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20002, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
                     return null;
                 }
                 var resp = result.Response;
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -205,14 +207,14 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                 {
                     Uuid = uuid.ToString()
                 };
-                var result = await _remoteCallProvider.CallAsync<Pulgin.restartReq, Pulgin.restartResp>(deviceIp, Port, 210000, 20004, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.restartReq, Pulgin.restartResp>(deviceIp, Port, (uint)FunctionCollention.Device, (uint)DeviceOffset.RestartReq, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
                     return null;
                 }
                 var resp = result.Response;
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -241,14 +243,14 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                     DebName = debname
 
                 };
-                var result = await _remoteCallProvider.CallAsync<Pulgin.startReq, Pulgin.startResp>(deviceIp, Port, 210000, 20006, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.startReq, Pulgin.startResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20006, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
                     return null;
                 }
                 var resp = result.Response;
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -276,14 +278,14 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                     Uuid = uuid.ToString(),
                     DebName = debname
                 };
-                var result = await _remoteCallProvider.CallAsync<Pulgin.stopReq, Pulgin.stopResp>(deviceIp, Port, 210000, 20007, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.stopReq, Pulgin.stopResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20007, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
                     return null;
                 }
                 var resp = result.Response;
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -311,14 +313,14 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                     Uuid = uuid.ToString(),
                     DebName = debname
                 };
-                var result = await _remoteCallProvider.CallAsync<Pulgin.enableReq, Pulgin.enableResp>(deviceIp, Port, 210000, 20008, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.enableReq, Pulgin.enableResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20008, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
                     return null;
                 }
                 var resp = result.Response;
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -346,14 +348,14 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                     Uuid = uuid.ToString(),
                     DebName = debname
                 };
-                var result = await _remoteCallProvider.CallAsync<Pulgin.disableReq, Pulgin.disableResp>(deviceIp, Port, 210000, 20009, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.disableReq, Pulgin.disableResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20009, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
                     return null;
                 }
                 var resp = result.Response;
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -380,14 +382,14 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                 {
                     Uuid = uuid.ToString()
                 };
-                var result = await _remoteCallProvider.CallAsync<Pulgin.flushReq, Pulgin.flushResp>(deviceIp, Port, 210000, 20010, check_req, 2000, 5000);
+                var result = await _remoteCallProvider.CallAsync<Pulgin.flushReq, Pulgin.flushResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20010, check_req, 2000, 5000);
                 if (result.Error is not null)
                 {
                     ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
                     return null;
                 }
                 var resp = result.Response;
-                if (resp == null || resp is not { ErrCode: 1 })
+                if (resp == null || resp is not { ErrCode: (uint)ErrorCode.Success })
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + (resp == null ? LanguageManager.Instance["DataError"] : ErrorHelp.GetErrorMessage((ErrorCode)resp.ErrCode)));
                     return null;
@@ -421,7 +423,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                 {
                     // The last argument is 50000 here, against 5000 in every other call in this
                     // class.
-                    var result = await _remoteCallProvider.CallAsync<Pulgin.statustReq, Pulgin.statusResp>(deviceIp, Port, 210000, 20005, check_req, 2000, 50000);
+                    var result = await _remoteCallProvider.CallAsync<Pulgin.statustReq, Pulgin.statusResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20005, check_req, 2000, 50000);
                     if (result.Error is not null)
                     {
                         ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
@@ -433,7 +435,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                     // ends it and is returned as is, so the caller must check ErrCode itself.
                     // Unlike the one-shot calls, a non-1 code is not turned into a message box
                     // here, and no uuid comparison is made.
-                    if (resp is { ErrCode: 1 } || resp is { ErrCode: not 9 })
+                    if (resp is { ErrCode: (uint)ErrorCode.Success } || resp is { ErrCode: not (uint)ErrorCode.Running })
                     {
                         return resp;
                     }

@@ -140,7 +140,7 @@ public class PluginAbundantViewModel : ViewModelBase
         uninstallResp uninstallRep = await _componentManagementService.UninstallAsync(_deviceIp, FiltrationComponentModel.DebName);
         if(uninstallRep == null)
             return;
-        if (uninstallRep.ErrCode != 1)
+        if (uninstallRep.ErrCode != (uint)ErrorCode.Success)
         {
             ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)uninstallRep.ErrCode));
             return;
@@ -154,7 +154,7 @@ public class PluginAbundantViewModel : ViewModelBase
             var statusRep = await ProgressHelper.ShowProgressRingWindow<statusResp>(LanguageManager.Instance["Uninstalling"],
                                          _componentManagementService.StatusAsync(_deviceIp, uninstallRep.Uuid, cts.Token), cts, obj?.FindWindow());
             if (statusRep == null) return;
-            if (statusRep.ErrCode != 1)
+            if (statusRep.ErrCode != (uint)ErrorCode.Success)
             {
                 ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                 return;
@@ -167,7 +167,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 cts.CancelAfter(50000);
                 var restartRep = await _componentManagementService.RestartAsync(_deviceIp);
                 if (restartRep == null) return;
-                if (restartRep.ErrCode != 1)
+                if (restartRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)restartRep.ErrCode));
                     return;
@@ -175,7 +175,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 var statusRep1 = await ProgressHelper.ShowProgressRingWindow<statusResp>(LanguageManager.Instance["Restarting"],
                                               _componentManagementService.StatusAsync(_deviceIp, restartRep.Uuid, cts.Token), cts, obj?.FindWindow());
                 if (statusRep1 == null) return;
-                if (statusRep1.ErrCode != 1)
+                if (statusRep1.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep1.ErrCode));
                     return;
@@ -193,7 +193,7 @@ public class PluginAbundantViewModel : ViewModelBase
             var statusRep2 = await ProgressHelper.ShowProgressRingWindow<statusResp>(LanguageManager.Instance["Uninstalling"],
                                          _componentManagementService.StatusAsync(_deviceIp, uninstallRep.Uuid, cts.Token), cts, obj?.FindWindow());
             if (statusRep2 == null) return;
-            if (statusRep2.ErrCode != 1)
+            if (statusRep2.ErrCode != (uint)ErrorCode.Success)
             {
                 ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep2.ErrCode));
                 return;
@@ -223,7 +223,7 @@ public class PluginAbundantViewModel : ViewModelBase
             {
                 stopResp stopRep = await _componentManagementService.StopAsync(_deviceIp, FiltrationComponentModel.DebName);
                 if (stopRep == null) return;
-                if (stopRep.ErrCode != 1)
+                if (stopRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)stopRep.ErrCode));
                     return;
@@ -231,7 +231,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 var statusRep = await ProgressHelper.ShowProgressRingWindow<statusResp>(message,
                                           _componentManagementService.StatusAsync(_deviceIp, stopRep.Uuid, cts.Token), cts, obj?.FindWindow());
                 if (statusRep == null) return;
-                if (statusRep.ErrCode != 1)
+                if (statusRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                     return;
@@ -242,7 +242,7 @@ public class PluginAbundantViewModel : ViewModelBase
             {
                 startResp startRep = await _componentManagementService.StartAsync(_deviceIp, FiltrationComponentModel.DebName);
                 if (startRep == null) return;
-                if (startRep.ErrCode != 1)
+                if (startRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)startRep.ErrCode));
                     return;
@@ -250,7 +250,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 var statusRep = await ProgressHelper.ShowProgressRingWindow<statusResp>(message,
                                            _componentManagementService.StatusAsync(_deviceIp, startRep.Uuid, cts.Token), cts, obj?.FindWindow());
                 if (statusRep == null) return;
-                if (statusRep.ErrCode != 1)
+                if (statusRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                     return;
@@ -277,7 +277,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 disableResp disRep = await _componentManagementService.DisableAsync(_deviceIp, FiltrationComponentModel.DebName);
                 if (disRep == null)
                     return;
-                if (disRep.ErrCode != 1)
+                if (disRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)disRep.ErrCode));
                     return;
@@ -285,7 +285,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 var statusRep = await ProgressHelper.ShowProgressRingWindow<statusResp>(
                                            message, _componentManagementService.StatusAsync(_deviceIp, disRep.Uuid, cts.Token), cts, obj?.FindWindow());
                 if (statusRep == null) return;
-                if (statusRep.ErrCode != 1)
+                if (statusRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                     return;
@@ -297,7 +297,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 enableResp enaRep = await _componentManagementService.EnableAsync(_deviceIp, FiltrationComponentModel.DebName);
                 if (enaRep == null)
                     return;
-                if (enaRep.ErrCode != 1)
+                if (enaRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)enaRep.ErrCode));
                     return;
@@ -305,7 +305,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 var statusRep = await ProgressHelper.ShowProgressRingWindow<statusResp>(message,
                                             _componentManagementService.StatusAsync(_deviceIp, enaRep.Uuid, cts.Token), cts, obj?.FindWindow());
                 if (statusRep == null) return;
-                if (statusRep.ErrCode != 1)
+                if (statusRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                     return;
@@ -334,7 +334,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 disableResp disRep = await _componentManagementService.DisableAsync(_deviceIp, FiltrationComponentModel.DebName);
                 if (disRep == null)
                     return;
-                if (disRep.ErrCode != 1)
+                if (disRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)disRep.ErrCode));
                     return;
@@ -343,7 +343,7 @@ public class PluginAbundantViewModel : ViewModelBase
                                 _componentManagementService.StatusAsync(_deviceIp, disRep.Uuid, cts.Token), cts, obj?.FindWindow());
                 if (statusRep == null)
                     return;
-                if (statusRep.ErrCode != 1)
+                if (statusRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                     return;
@@ -357,7 +357,7 @@ public class PluginAbundantViewModel : ViewModelBase
                     var restartRep = await _componentManagementService.RestartAsync(_deviceIp);
                     if (restartRep == null)
                         return;
-                    if (restartRep.ErrCode != 1)
+                    if (restartRep.ErrCode != (uint)ErrorCode.Success)
                     {
                         ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)restartRep.ErrCode));
                         return;
@@ -366,7 +366,7 @@ public class PluginAbundantViewModel : ViewModelBase
                                                 _componentManagementService.StatusAsync(_deviceIp, restartRep.Uuid, cts.Token), cts, obj?.FindWindow());
                     if (statusRep1 == null)
                         return;
-                    if (statusRep1.ErrCode != 1)
+                    if (statusRep1.ErrCode != (uint)ErrorCode.Success)
                     {
                         ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep1.ErrCode));
                         return;
@@ -379,7 +379,7 @@ public class PluginAbundantViewModel : ViewModelBase
                 enableResp enaRep = await _componentManagementService.EnableAsync(_deviceIp, FiltrationComponentModel.DebName);
                 if (enaRep == null)
                     return;
-                if (enaRep.ErrCode != 1)
+                if (enaRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)enaRep.ErrCode));
                     return;
@@ -388,7 +388,7 @@ public class PluginAbundantViewModel : ViewModelBase
                                             _componentManagementService.StatusAsync(_deviceIp, enaRep.Uuid, cts.Token), cts, obj?.FindWindow());
                 if (statusRep == null)
                     return;
-                if (statusRep.ErrCode != 1)
+                if (statusRep.ErrCode != (uint)ErrorCode.Success)
                 {
                     ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                     return;
@@ -400,7 +400,7 @@ public class PluginAbundantViewModel : ViewModelBase
                     var restartRep = await _componentManagementService.RestartAsync(_deviceIp);
                     if (restartRep == null)
                         return;
-                    if (restartRep.ErrCode != 1)
+                    if (restartRep.ErrCode != (uint)ErrorCode.Success)
                     {
                         ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)restartRep.ErrCode));
                         return;
@@ -409,7 +409,7 @@ public class PluginAbundantViewModel : ViewModelBase
                                                 _componentManagementService.StatusAsync(_deviceIp, restartRep.Uuid, cts.Token), cts, obj?.FindWindow());
                     if (statusRep1 == null)
                         return;
-                    if (statusRep1.ErrCode != 1)
+                    if (statusRep1.ErrCode != (uint)ErrorCode.Success)
                     {
                         ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep1.ErrCode));
                         return;
@@ -518,7 +518,7 @@ public class PluginAbundantViewModel : ViewModelBase
                     // with ErrCode other than 1 is reported, so 1 is the only success code.
                     if (installRep == null)
                         return;
-                    if (installRep.ErrCode != 1)
+                    if (installRep.ErrCode != (uint)ErrorCode.Success)
                     {
                         ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)installRep.ErrCode));
                         return;
@@ -538,7 +538,7 @@ public class PluginAbundantViewModel : ViewModelBase
                                                 _componentManagementService.StatusAsync(_deviceIp, installRep.Uuid, cts.Token), cts, owner);
                         if (statusRep == null)
                             return;
-                        if (statusRep.ErrCode != 1)
+                        if (statusRep.ErrCode != (uint)ErrorCode.Success)
                         {
                             ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                             return;
@@ -550,7 +550,7 @@ public class PluginAbundantViewModel : ViewModelBase
                             var restartRep = await _componentManagementService.RestartAsync(_deviceIp);
                             if (restartRep == null)
                                 return;
-                            if (restartRep.ErrCode != 1)
+                            if (restartRep.ErrCode != (uint)ErrorCode.Success)
                             {
                                 ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)restartRep.ErrCode));
                                 return;
@@ -559,7 +559,7 @@ public class PluginAbundantViewModel : ViewModelBase
                                                             _componentManagementService.StatusAsync(_deviceIp, restartRep.Uuid, cts.Token), cts, owner);
                             if (statusRep1 == null)
                                 return;
-                            if (statusRep1.ErrCode != 1)
+                            if (statusRep1.ErrCode != (uint)ErrorCode.Success)
                             {
                                 ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep1.ErrCode));
                                 return;
@@ -575,7 +575,7 @@ public class PluginAbundantViewModel : ViewModelBase
                                                         _componentManagementService.StatusAsync(_deviceIp, installRep.Uuid, cts.Token), cts, owner);
                         if (statusRep == null)
                             return;
-                        if (statusRep.ErrCode != 1)
+                        if (statusRep.ErrCode != (uint)ErrorCode.Success)
                         {
                             ErrorHelp.ShowMessageBox("PluginServer Error : " + ErrorHelp.GetErrorMessage((ErrorCode)statusRep.ErrCode));
                             return;
