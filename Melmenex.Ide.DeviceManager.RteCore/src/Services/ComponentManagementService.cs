@@ -78,7 +78,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                 }
                 // Serves only as the out target for TryParse; its initial value never reaches a
                 // model.
-                DateTime result_Type = DateTime.Now;
+                DateTime installTime = DateTime.Now;
                 foreach (Pulgin.queryRespDtat? item in resp.Info)
                 {
                     // Type takes the first two characters of Product, with a "co" prefix shown as
@@ -98,7 +98,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                         PluginName = item.Name,
                         Version = item.Version,
                         InitiateMode = item.Version,
-                        InstallTime = DateTime.TryParse(item.InstallTime, out result_Type) ? result_Type : DateTime.Now,
+                        InstallTime = DateTime.TryParse(item.InstallTime, out installTime) ? installTime : DateTime.Now,
                         EdStatus = item.EdStatus,
                         SsStatus = item.SsStatus,
                         DisableStatus = item.PackType != "lib",

@@ -221,9 +221,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
             var componentModels = await Task.Run(() =>
             {
                 // "*" is passed to request every component rather than a single one.
-                var numberValue = "*";
-                var componentModels = JFrogService.GetComponents(numberValue);
-                return componentModels;
+                return JFrogService.GetComponents("*");
             });
 
             if (componentModels is null)
@@ -258,9 +256,9 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                 {
                     if (item.Name == plugins.PluginName)
                     {
-                        foreach (var item1 in item.Versions)
+                        foreach (var version in item.Versions)
                         {
-                            pluginAbundantViewModel.VersionItems.Add(item1);
+                            pluginAbundantViewModel.VersionItems.Add(version);
                         }
                     }
                 }
@@ -427,16 +425,16 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
             IsVisibilityInstalled = Visibility.Hidden;
             if (productName.Equals("All"))
             {
-                foreach (var publishedCmp in ScreenInstallComponentModels)
+                foreach (var installedCmp in ScreenInstallComponentModels)
                 {
-                    InstalledComponentplugins.Add(publishedCmp);
+                    InstalledComponentplugins.Add(installedCmp);
                 }
             }
             else
             {
-                foreach (var publishedCmp in ScreenInstallComponentModels.Where(plugin => plugin.FiltrationComponentModel.ProductName!.IndexOf(productName, StringComparison.OrdinalIgnoreCase) >= 0))
+                foreach (var installedCmp in ScreenInstallComponentModels.Where(plugin => plugin.FiltrationComponentModel.ProductName!.IndexOf(productName, StringComparison.OrdinalIgnoreCase) >= 0))
                 {
-                    InstalledComponentplugins.Add(publishedCmp);
+                    InstalledComponentplugins.Add(installedCmp);
                 }
             }
             // The entry equal to the one selected before the reload is preferred, and the first
@@ -458,11 +456,11 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
 
             InstalledComponentplugins.Clear();
             IsVisibilityInstalled = Visibility.Hidden;
-            foreach (var publishedCmp in ScreenInstallComponentModels)
+            foreach (var installedCmp in ScreenInstallComponentModels)
             {
-                if (publishedCmp.FiltrationComponentModel.PluginName!.IndexOf(pluginName, StringComparison.OrdinalIgnoreCase) >= 0)
+                if (installedCmp.FiltrationComponentModel.PluginName!.IndexOf(pluginName, StringComparison.OrdinalIgnoreCase) >= 0)
                 {
-                    InstalledComponentplugins.Add(publishedCmp);
+                    InstalledComponentplugins.Add(installedCmp);
                 }
             }
 
@@ -520,8 +518,8 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                     Filter = LanguageManager.Instance["DebFilter"]
                 };
 
-                var fileDialog = openFileDialog.ShowDialog();
-                if (fileDialog == true)
+                var dialogResult = openFileDialog.ShowDialog();
+                if (dialogResult == true)
                 {
                     var fileName = openFileDialog.FileName;
                     var fileNamesWithoutPath = Path.GetFileName(fileName);
@@ -564,12 +562,12 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                             }
                             if (installRes.PackType == "cmp")
                             {
-                                var token = new CancellationTokenSource();
+                                var cancellationTokenSource = new CancellationTokenSource();
                                 // The status wait is cancelled after 50000 ms, so a step still
                                 // running after 50 seconds ends the wait.
-                                token.CancelAfter(50000);
+                                cancellationTokenSource.CancelAfter(50000);
                                 string msg = LanguageManager.Instance["Installing"];
-                                var statusRes = await ProgressHelper.ShowProgressRingWindow(msg, _componentManagementService.StatusAsync(Device!.DeviceIp, installRes.Uuid, token.Token), token, obj?.FindWindow());
+                                var statusRes = await ProgressHelper.ShowProgressRingWindow(msg, _componentManagementService.StatusAsync(Device!.DeviceIp, installRes.Uuid, cancellationTokenSource.Token), cancellationTokenSource, obj?.FindWindow());
                                 if (statusRes is null)
                                 {
                                     return;
@@ -583,8 +581,8 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                                 {
                                     // A fresh 50-second source is created here because the first
                                     // one may already have been used up by the install wait.
-                                    token = new CancellationTokenSource();
-                                    token.CancelAfter(50000);
+                                    cancellationTokenSource = new CancellationTokenSource();
+                                    cancellationTokenSource.CancelAfter(50000);
                                     var restartRes = await _componentManagementService.RestartAsync(Device!.DeviceIp);
                                     if (restartRes is null)
                                     {
@@ -597,7 +595,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                                     }
 
                                     var msg1 = LanguageManager.Instance["Restarting"];
-                                    var statusRes2 = await ProgressHelper.ShowProgressRingWindow(msg1, _componentManagementService.StatusAsync(Device!.DeviceIp, restartRes.Uuid, token.Token), token, obj?.FindWindow());
+                                    var statusRes2 = await ProgressHelper.ShowProgressRingWindow(msg1, _componentManagementService.StatusAsync(Device!.DeviceIp, restartRes.Uuid, cancellationTokenSource.Token), cancellationTokenSource, obj?.FindWindow());
                                     if (statusRes2 is null)
                                     {
                                         return;
@@ -612,10 +610,10 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                             }
                             else
                             {
-                                var token = new CancellationTokenSource();
-                                token.CancelAfter(50000);
+                                var cancellationTokenSource = new CancellationTokenSource();
+                                cancellationTokenSource.CancelAfter(50000);
                                 string msg = LanguageManager.Instance["Installing"];
-                                var statusRes = await ProgressHelper.ShowProgressRingWindow(msg, _componentManagementService.StatusAsync(Device!.DeviceIp, installRes.Uuid, token.Token), token, obj?.FindWindow());
+                                var statusRes = await ProgressHelper.ShowProgressRingWindow(msg, _componentManagementService.StatusAsync(Device!.DeviceIp, installRes.Uuid, cancellationTokenSource.Token), cancellationTokenSource, obj?.FindWindow());
                                 if (statusRes is null)
                                 {
                                     return;
@@ -665,10 +663,10 @@ namespace Melmenex.Ide.DeviceManager.RteCore.ViewModels
                 return;
             }
 
-            var token = new CancellationTokenSource();
-            token.CancelAfter(50000);
+            var cancellationTokenSource = new CancellationTokenSource();
+            cancellationTokenSource.CancelAfter(50000);
             string msg = LanguageManager.Instance["Refresh1"];
-            var statusRes = await ProgressHelper.ShowProgressRingWindow(msg, _componentManagementService.StatusAsync(Device!.DeviceIp, flushRes.Uuid, token.Token), token, obj?.FindWindow());
+            var statusRes = await ProgressHelper.ShowProgressRingWindow(msg, _componentManagementService.StatusAsync(Device!.DeviceIp, flushRes.Uuid, cancellationTokenSource.Token), cancellationTokenSource, obj?.FindWindow());
             if (statusRes is null)
             {
                 return;

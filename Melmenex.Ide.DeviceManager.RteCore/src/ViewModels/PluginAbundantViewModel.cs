@@ -207,9 +207,9 @@ public class PluginAbundantViewModel : ViewModelBase
         // text with the current language string. If the language switches without the model text
         // being refreshed, the comparison fails and the command takes the start branch.
         bool isActive = FiltrationComponentModel.SerRunningStatus == LanguageManager.Instance["Running1"];
-        string sb = !isActive ? LanguageManager.Instance["StartChoose2"] : LanguageManager.Instance["StopChoose2"];
+        string confirmMessage = !isActive ? LanguageManager.Instance["StartChoose2"] : LanguageManager.Instance["StopChoose2"];
 
-        if (MessageBoxEx.Show(sb, Application.Current?.MainWindow?.Title ?? "MetaFacture", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.OK)
+        if (MessageBoxEx.Show(confirmMessage, Application.Current?.MainWindow?.Title ?? "MetaFacture", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.OK)
         {
             // This repeats the isActive test on purpose-neutral grounds: it only picks the
             // progress text. Stopping shows "Disabling1", starting shows "Enabling1".
@@ -264,9 +264,9 @@ public class PluginAbundantViewModel : ViewModelBase
         // The state comes from SerStartStatus compared with the localized "Enabled" text, so it
         // shares the language dependency described for StartStopCommand.
         bool isActive = FiltrationComponentModel.SerStartStatus == LanguageManager.Instance["Enabled"];
-        string sb = !isActive ? LanguageManager.Instance["StartChoose1"] : LanguageManager.Instance["StopChoose1"];
+        string confirmMessage = !isActive ? LanguageManager.Instance["StartChoose1"] : LanguageManager.Instance["StopChoose1"];
 
-        if (MessageBoxEx.Show(sb, Application.Current?.MainWindow?.Title ?? "MetaFacture", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.OK)
+        if (MessageBoxEx.Show(confirmMessage, Application.Current?.MainWindow?.Title ?? "MetaFacture", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.OK)
         {
             string message = FiltrationComponentModel.SerStartStatus == LanguageManager.Instance["Enabled"] ?
             LanguageManager.Instance["Disabling"] : LanguageManager.Instance["Enabling1"];
@@ -321,9 +321,9 @@ public class PluginAbundantViewModel : ViewModelBase
         // "Running" and then offers a runtime restart after a successful change, which the service
         // enable/disable command does not.
         bool isActive = FiltrationComponentModel.CmpRunningStatus == LanguageManager.Instance["Running"];
-        string sb = !isActive ? LanguageManager.Instance["StartChoose"] : LanguageManager.Instance["StopChoose"];
+        string confirmMessage = !isActive ? LanguageManager.Instance["StartChoose"] : LanguageManager.Instance["StopChoose"];
 
-        if (MessageBoxEx.Show(sb, Application.Current?.MainWindow?.Title ?? "MetaFacture", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.OK)
+        if (MessageBoxEx.Show(confirmMessage, Application.Current?.MainWindow?.Title ?? "MetaFacture", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.OK)
         {
             string message = FiltrationComponentModel.CmpRunningStatus == LanguageManager.Instance["Running"] ?
             LanguageManager.Instance["Disabling"] : LanguageManager.Instance["Enabling"];
@@ -484,15 +484,15 @@ public class PluginAbundantViewModel : ViewModelBase
             // affects the newer one.
             _ctsTrassion = new();
             ProVisibility = Visibility.Visible;
-            DownloadResult d = await JFrogHelper.DownloadAsync(url, downloadPath, (status, progress, message) =>
+            DownloadResult downloadResult = await JFrogHelper.DownloadAsync(url, downloadPath, (status, progress, message) =>
             {
                 // Download progress arrives off the UI thread, so it is marshalled through the
                 // owner's dispatcher. With no owner window the progress bar simply does not move.
                 owner?.Dispatcher.Invoke(()=> ProgressValue = progress);
             }, _ctsTrassion.Token);
-            if (!d.Success)
+            if (!downloadResult.Success)
             {
-                MessageBoxEx.Show(LanguageManager.Instance["InstallationFailed"] + "\n" + d.Message, Application.Current?.MainWindow?.Title ?? "MetaFacture", MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBoxEx.Show(LanguageManager.Instance["InstallationFailed"] + "\n" + downloadResult.Message, Application.Current?.MainWindow?.Title ?? "MetaFacture", MessageBoxButton.OK, MessageBoxImage.Hand);
                 ProVisibility = Visibility.Hidden;
                 return;
             }
