@@ -240,7 +240,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
 
                     // The dialog is modal, so the entered values are read back only after it
                     // closes.
-                    var oper = window.ShowDialog();
+                    var dialogResult = window.ShowDialog();
 
                     // The entered values are kept even when the dialog was cancelled, so the next
                     // open shows them again. They are held only in this instance's fields.
@@ -249,7 +249,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.ViewModels
                     _lastUsername = viewModel.Username;
                     _lastPassword = viewModel.Password;
 
-                    if (oper == true)
+                    if (dialogResult == true)
                     {
                         _deviceManagementService.NotifyDeviceControl(new DeviceControlEventArgs<IDevice>(Device, DeviceControlAction.RtePluginServiceInstalled));
                     }
