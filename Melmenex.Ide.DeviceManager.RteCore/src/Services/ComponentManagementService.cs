@@ -423,7 +423,7 @@ namespace Melmenex.Ide.DeviceManager.RteCore.Services
                 {
                     // The last argument is 50000 here, against 5000 in every other call in this
                     // class.
-                    var result = await _remoteCallProvider.CallAsync<Pulgin.statustReq, Pulgin.statusResp>(deviceIp, Port, (uint)FunctionCollention.Device, 20005, check_req, 2000, 50000);
+                    var result = await _remoteCallProvider.CallAsync<Pulgin.statustReq, Pulgin.statusResp>(deviceIp, Port, (uint)FunctionCollention.Device, (uint)DeviceOffset.RestartResponse, check_req, 2000, 50000);
                     if (result.Error is not null)
                     {
                         ErrorHelp.ShowMessageBox("ACP Error : " + result.Error);
