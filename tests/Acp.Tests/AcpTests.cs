@@ -166,6 +166,12 @@ namespace Acp.Tests
             using var client = new AcpClient(Local);
             Assert.Equal(ACP_ERR_SUCCESS, client.AcpCall(16200, 9, 0, new byte[] { 1, 2, 3 }, out var reply));
             Assert.Equal(new byte[] { 3, 2, 1, 9 }, reply);
+
+            // with no handler attached the server answers with an empty reply
+            using var silent = new AcpServer("silent", 16202);
+            Assert.Equal(ACP_ERR_SUCCESS, silent.Start());
+            Assert.Equal(ACP_ERR_SUCCESS, client.AcpCall(16202, 9, 0, new byte[] { 1 }, out reply));
+            Assert.Empty(reply);
         }
 
         /// <summary>

@@ -81,10 +81,10 @@ namespace melmenex.acpsharp.acp
 
             if(_callback != null)
             {
-                // The callback must return a non-null response; the handler in AcpServer returns
-                // null when no subscriber is attached, and reading Data from it throws.
+                // The handler in AcpServer returns null when no subscriber is attached; the
+                // request is then answered with an empty reply.
                 var readWriteResponse = _callback(readWriteRequest);
-                var resData = readWriteResponse.Data.ToByteArray();
+                var resData = readWriteResponse?.Data.ToByteArray() ?? new byte[0];
                 var resLen = resData.Length;
                 // Unmanaged copy of the reply, sized to the response; with 0 bytes an empty buffer
                 // is sent.
@@ -92,6 +92,7 @@ namespace melmenex.acpsharp.acp
                 Marshal.Copy(resData,0,pRes,resData.Length);
                 // The reply is sent with a send timeout of 100.
                 libacpcmp_send(msgRequest,port,pRes,(uint)resLen,100u,out var nSessionId);            
+                Marshal.FreeHGlobal(pRes);
             }
         }
 
