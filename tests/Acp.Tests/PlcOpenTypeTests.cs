@@ -68,6 +68,8 @@ namespace Acp.Tests
         public class Scalars : STRUCT { public BYTE A; public DINT B; public BYTE C; }
         public class Nested : STRUCT { public BYTE A; public Inner I; }
         public class WithArrayOfStructs : STRUCT { public BYTE A; public ARRAY<Inner> Items = new ARRAY<Inner>(2); }
+        public class Names : STRUCT { public ARRAY<STRING> Items = new ARRAY<STRING>(2); public BYTE B; }
+        public class WithNames : STRUCT { public BYTE A; public Names N; }
 
         [Fact]
         public void StructMembersAreAlignedToTheirWidestScalar()
@@ -82,6 +84,8 @@ namespace Acp.Tests
             Assert.Equal(12, new Nested().ByteSize);
             // the array of structs aligns to the struct's widest member, DINT
             Assert.Equal(20, new WithArrayOfStructs().ByteSize);
+            // strings in a nested struct's array align to their character width, not their size
+            Assert.Equal(1 + 2 * 81 + 1, new WithNames().ByteSize);
 
             var back = new Scalars();
             back.Unmarshal(data);
