@@ -65,10 +65,10 @@ public sealed partial class WriteResponse : pb::IMessage<WriteResponse>
   }
 
   /// <summary>
-  /// Success is the default value. A field holding it is never written, so an empty payload reads
-  /// back as Success.
+  /// AcpErrFailed, the enum's zero, is the default value. A field holding it is never written, so
+  /// an empty payload reads back as AcpErrFailed.
   /// </summary>
-  private global::acp_idl.enumdef.Errors result_ = global::acp_idl.enumdef.Errors.Success;
+  private global::acp_idl.enumdef.Errors result_ = global::acp_idl.enumdef.Errors.AcpErrFailed;
   /// <summary>
   /// 읽기 요청 결과
   /// </summary>
@@ -100,8 +100,8 @@ public sealed partial class WriteResponse : pb::IMessage<WriteResponse>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public override int GetHashCode() {
     int hash = 1;
-    // Success is left out of the hash, which matches its absence on the wire.
-    if (Result != global::acp_idl.enumdef.Errors.Success) hash ^= Result.GetHashCode();
+    // The default (AcpErrFailed) is left out of the hash, which matches its absence on the wire.
+    if (Result != global::acp_idl.enumdef.Errors.AcpErrFailed) hash ^= Result.GetHashCode();
     if (_unknownFields != null) {
       hash ^= _unknownFields.GetHashCode();
     }
@@ -120,7 +120,7 @@ public sealed partial class WriteResponse : pb::IMessage<WriteResponse>
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
-    if (Result != global::acp_idl.enumdef.Errors.Success) {
+    if (Result != global::acp_idl.enumdef.Errors.AcpErrFailed) {
       // Tag 8 is field 1 with wire type 0 (varint): (1 << 3) | 0 = 8.
       output.WriteRawTag(8);
       output.WriteEnum((int) Result);
@@ -133,7 +133,7 @@ public sealed partial class WriteResponse : pb::IMessage<WriteResponse>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public int CalculateSize() {
     int size = 0;
-    if (Result != global::acp_idl.enumdef.Errors.Success) {
+    if (Result != global::acp_idl.enumdef.Errors.AcpErrFailed) {
       // One byte for tag 8, plus the varint length of the enum value.
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Result);
     }
@@ -148,9 +148,9 @@ public sealed partial class WriteResponse : pb::IMessage<WriteResponse>
     if (other == null) {
       return;
     }
-    // Default values count as unset, so a Success in the other message never overwrites a
-    // non-Success result here.
-    if (other.Result != global::acp_idl.enumdef.Errors.Success) {
+    // Default values count as unset, so an AcpErrFailed in the other message never overwrites a
+    // non-default result here.
+    if (other.Result != global::acp_idl.enumdef.Errors.AcpErrFailed) {
       Result = other.Result;
     }
     _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
