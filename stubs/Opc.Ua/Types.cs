@@ -69,7 +69,7 @@ namespace Opc.Ua
     }
 
     /// <summary>A node id that may name its namespace by URI and its server by index.</summary>
-    public class ExpandedNodeId
+    public class ExpandedNodeId : IComparable
     {
         public ExpandedNodeId(NodeId nodeId, string namespaceUri = null, uint serverIndex = 0)
         {
@@ -108,6 +108,7 @@ namespace Opc.Ua
         }
 
         public override bool Equals(object obj) => obj is ExpandedNodeId other && other.ToString() == ToString();
+        public int CompareTo(object obj) => string.CompareOrdinal(ToString(), obj?.ToString());
         public override int GetHashCode() => ToString().GetHashCode();
     }
 

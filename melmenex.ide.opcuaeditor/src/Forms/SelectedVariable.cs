@@ -218,7 +218,6 @@ namespace melmenex.ide.opcuaeditor.Forms
         {
             try
             {
-                TreeNode child = null;
                 ReferenceDescriptionCollection referencedescriptions = null;
                 for (int i = 0; i < m_referenceTypeIds.Length; i++)
                 {
@@ -255,10 +254,10 @@ namespace melmenex.ide.opcuaeditor.Forms
                     // are started one second apart.
                     Task task = Task.Run(() =>
                     {
-                        child = new TreeNode(reference.DisplayName.Text);
+                        TreeNode child = new TreeNode(reference.DisplayName.Text);
                         variableTable.Invoke(new MethodInvoker(() => { variableTable.treeView.Nodes.Add(child); }));
 
-                        AddNode(child, reference);
+                        AddNode(child, reference, new SortedDictionary<ExpandedNodeId, TreeNode>());
                     }
                     );
                     tasks.Add(task);                  
@@ -271,14 +270,14 @@ namespace melmenex.ide.opcuaeditor.Forms
 
             }
         }
-        private void AddNode(TreeNode treeNode, ReferenceDescription referenceDescription)
+        private void AddNode(TreeNode treeNode, ReferenceDescription referenceDescription, SortedDictionary<ExpandedNodeId, TreeNode> nodemaps)
         {
             try
             {
                 if (referenceDescription != null)
                 {
-                    nodesToBrowse.Clear();
-                    SortedDictionary<ExpandedNodeId, TreeNode> nodemaps = new SortedDictionary<ExpandedNodeId, TreeNode>();
+                    // Each root branch loads on its own task, so each call browses with its own list.
+                    BrowseDescriptionCollection nodesToBrowse = new BrowseDescriptionCollection();
                     ReferenceDescriptionCollection referencedescriptions = null;
                     for (int i = 0; i < m_referenceTypeIds.Length; i++)
                     {
@@ -312,7 +311,8 @@ namespace melmenex.ide.opcuaeditor.Forms
                     foreach (ReferenceDescription reference in referencedescriptions)
                     {
 
-                        // Absolute ExpandedNodeIds, which point to other servers, are not browsed.
+                        // Absolute ExpandedNodeIds, which point to other servers, are not browsed,
+                        // and a node already loaded in this root branch is not loaded again.
                         if (!reference.NodeId.IsAbsolute && !nodemaps.ContainsKey(reference.NodeId) && !reference.NodeId.IsAbsolute)
                         {
 
@@ -333,8 +333,9 @@ namespace melmenex.ide.opcuaeditor.Forms
                             // AddNode runs on a worker thread, so adding to the tree goes through
                             // the TreeView's Invoke.
                             treeNode.TreeView.Invoke(new MethodInvoker(() => { treeNode.Nodes.Add(child); }));
+                            nodemaps.Add(reference.NodeId, child);
                             //递归获取
-                            AddNode(child, reference);
+                            AddNode(child, reference, nodemaps);
                         }
                     }
                 }

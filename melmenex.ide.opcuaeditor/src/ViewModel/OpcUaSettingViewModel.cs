@@ -331,6 +331,7 @@ namespace melmenex.ide.opcuaeditor.ViewModel
             try
             {
                 SortedDictionary<ExpandedNodeId, CheckTreeModel> processedNodes = new SortedDictionary<ExpandedNodeId, CheckTreeModel>();
+                nodesToBrowse.Clear();
                 for (int ii = 0; ii < m_referenceTypeIds.Length; ii++)
                 {
                     var nodeToBrowse1 = new BrowseDescription();
@@ -343,8 +344,8 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                     // A mask of 0 returns nodes of every node class.
                     nodeToBrowse1.NodeClassMask = 0;
                     nodeToBrowse1.ResultMask = (uint)BrowseResultMask.All;
-                    // nodesToBrowse is a shared field. It is not cleared here, while AddNodeAsync
-                    // clears it before each browse.
+                    // nodesToBrowse is a shared field, cleared above as AddNodeAsync clears it
+                    // before each browse.
                     nodesToBrowse.Add(nodeToBrowse1);
                 }
 
@@ -370,7 +371,7 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                     // The whole subtree is built on this thread before the dispatcher call below.
                     // Each top-level node therefore reaches the bound collection already filled
                     // with its children.
-                    AddNodeAsync(child, r, counter);
+                    AddNodeAsync(child, r, counter, processedNodes);
                     _opcUaSettingWpfView._opcUaSettingView.Dispatcher.Invoke(new Action(delegate
                     {
                         CheckTreeModel.Add(child);
@@ -471,14 +472,13 @@ namespace melmenex.ide.opcuaeditor.ViewModel
         /// The callers below do not await it. Errors from any level are swallowed inside the
         /// method, so a failed branch just stays empty.
         /// </summary>
-        private async Task AddNodeAsync(CheckTreeModel treeNode, ReferenceDescription referenceDescription, int counter)
+        private async Task AddNodeAsync(CheckTreeModel treeNode, ReferenceDescription referenceDescription, int counter, SortedDictionary<ExpandedNodeId, CheckTreeModel> processedNodes)
         {
             try
             {
                 if (referenceDescription != null)
                 {
                     nodesToBrowse.Clear();
-                    SortedDictionary<ExpandedNodeId, CheckTreeModel> processedNodes = new SortedDictionary<ExpandedNodeId, CheckTreeModel>();
                     for (int i = 0; i < m_referenceTypeIds.Length; i++)
                     {
                         var nodeToBrowse = new BrowseDescription();
@@ -512,6 +512,8 @@ namespace melmenex.ide.opcuaeditor.ViewModel
 
                     foreach (var r in references)
                     {
+                        // processedNodes holds every node loaded so far in this tree, so a
+                        // reference back to one of them is not followed again.
                         if (!r.NodeId.IsAbsolute && !processedNodes.ContainsKey(r.NodeId))
                         {
                             CheckTreeModel child = new CheckTreeModel
@@ -522,6 +524,7 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                             };
 
                             treeNode.ChildrenNode.Add(child);
+                            processedNodes.Add(r.NodeId, child);
 
                             // counter is passed by value, so each branch counts on from its
                             // parent's count. The progress label changes every 10th child along
@@ -536,7 +539,7 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                                 }));
                             }
 
-                            AddNodeAsync(child, r, counter);
+                            AddNodeAsync(child, r, counter, processedNodes);
                         }
                     }
 
@@ -675,9 +678,8 @@ namespace melmenex.ide.opcuaeditor.ViewModel
                                 if (!Common.nodeModels.Any(v => v.IECName == nodeModel.IECName))
                                 {
                                     // This reduces to the access level being exactly CurrentRead.
-                                    // Such nodes are skipped in both directions, so they never
-                                    // reach nodeModels.
-                                    if (nodeModel.AccessLevelType == AccessLevelType.CurrentRead && nodeModel.AccessLevelType != AccessLevelType.CurrentWrite)
+                                    // Such read-only nodes are skipped as write variables only.
+                                    if (readWriteType == ReadWriteType.WriteVar && nodeModel.AccessLevelType == AccessLevelType.CurrentRead && nodeModel.AccessLevelType != AccessLevelType.CurrentWrite)
                                     {
                                         continue;
                                     }
