@@ -54,7 +54,7 @@ namespace Melmenex.Ide.DeviceManager.Wpf.Helpers
                     var basic = Convert.ToBase64String(Encoding.ASCII.GetBytes($"{JFrog_UserName}:{JFrog_PassWord}"));
                     httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", basic);
                     httpClient.Timeout = TimeSpan.FromMinutes(30);
-                    httpClient.DefaultRequestHeaders.ProxyAuthorization = new AuthenticationHeaderValue(JFrog_UserName, JFrog_PassWord);
+                    httpClient.DefaultRequestHeaders.ProxyAuthorization = new AuthenticationHeaderValue("Basic", basic);
                     using (HttpResponseMessage response = httpClient.PostAsync(JFrog_Aql, new StringContent(body)).Result)
                     {
                         int statusCode = (int)response.StatusCode;

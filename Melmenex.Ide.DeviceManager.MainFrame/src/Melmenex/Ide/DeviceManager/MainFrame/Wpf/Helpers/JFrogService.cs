@@ -159,7 +159,7 @@ namespace Melmenex.Ide.DeviceManager.MainFrame.Wpf.Helpers
 
                 httpClient.Timeout = TimeSpan.FromMinutes(30.0);
 
-                httpClient.DefaultRequestHeaders.ProxyAuthorization = new AuthenticationHeaderValue(JFrog_UserName, JFrog_PassWord);
+                httpClient.DefaultRequestHeaders.ProxyAuthorization = new AuthenticationHeaderValue("Basic", credentials);
                
                 using StringContent content = new(body);
 
