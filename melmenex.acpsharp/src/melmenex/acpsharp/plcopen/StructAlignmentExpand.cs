@@ -149,12 +149,9 @@ internal static class StructAlignmentExpand
         {
             IPlcOpenType plcOpenType = item.GetValue(host) as IPlcOpenType;
 
-            // Strings count by character width, 1 or 2, not by their full byte size.
-            int size = (plcOpenType is IARRAY) ? GetMaxElementSize(plcOpenType) :
-                       (plcOpenType is STRUCT itemStruct) ? GetMaxElementSize(itemStruct) :
-                       (plcOpenType is STRING) ? 1 :
-                       (plcOpenType is WSTRING) ? 2 :
-                       plcOpenType.ByteSize;
+            // The IPlcOpenType overload below: strings count by character width, 1 or 2, not by
+            // their full byte size, also as array elements.
+            int size = GetMaxElementSize(plcOpenType);
 
             if (size > maxElementSize)
                 maxElementSize = size;
